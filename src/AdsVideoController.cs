@@ -66,6 +66,8 @@ public class AdsVideoController : MonoBehaviour
 
 	public static void RequestInterstitial()
 	{
+		interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID");
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 	}
 
 	private void InitCallback()
@@ -90,6 +92,11 @@ public class AdsVideoController : MonoBehaviour
 
 	public static void ShowAdsFull()
 	{
+		if (interstitial != null && interstitial.IsLoaded())
+		{
+			interstitial.Show();
+			RequestInterstitial();
+		}
 	}
 
 	/// <summary>

@@ -95,9 +95,7 @@ public class InfoItemController : MonoBehaviour
 
 	private void SetTicked()
 	{
-		// Toggles this item's id in the upgrade list. Nothing changes once the list holds five
-		// ids.
-		if (GameManager.idItemUpgrade.Count < 5)
+		// Toggles this item's id in the upgrade list. No more than five ids are added.
 		{
 			bool flag = false;
 			for (int i = 0; i < GameManager.idItemUpgrade.Count; i++)
@@ -110,7 +108,7 @@ public class InfoItemController : MonoBehaviour
 					break;
 				}
 			}
-			if (!flag)
+			if (!flag && GameManager.idItemUpgrade.Count < 5)
 			{
 				GameManager.idItemUpgrade.Add(this.Items.ItemID);
 				this.imgTicked.SetActive(true);

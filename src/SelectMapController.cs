@@ -505,16 +505,13 @@ public class SelectMapController : MonoBehaviour
             {
                 AudioController.Instance.SoundButtonAll();
                 GameManager.stage = 120;
+                GameManager.countGolbin++;
                 SceneManager.LoadScene("LoadingGamePlay");
             }
             else
             {
                 ShowNotifice(12);
             }
-
-            // Raised even when the stage lock refuses entry, so until the next day reset notice 13
-            // replaces notice 12.
-            GameManager.countGolbin++;
         }
         else
         {

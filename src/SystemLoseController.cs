@@ -69,7 +69,7 @@ public class SystemLoseController : MonoBehaviour
 
     void SetTextCoinAndDiamond()
     {
-        if (GameManager.levelTalent[11] > 0 || GameManager.idTotem == 2)
+        if (GameManager.levelTalent[12] > 0 || GameManager.idTotem == 2)
         {
             textMeshCoinBonus.gameObject.SetActive(true);
             if (GameManager.idTotem == 2)
@@ -82,8 +82,7 @@ public class SystemLoseController : MonoBehaviour
             {
                 percentGold = GameManager.InfoTalent[12][GameManager.levelTalent[12]];
             }
-            // Integer math truncates. 250 coins at 15% gives 37. This bonus is credited to
-            // totalCoin here, while the diamond bonus below is only displayed.
+            // Integer math truncates. 250 coins at 15% gives 37.
             coinBonus = GameManager.coinInStage * percentGold / 100;
             GameManager.totalCoin += coinBonus;
             textMeshCoinBonus.text = "(+" + coinBonus.ToString() + ")";
@@ -97,6 +96,7 @@ public class SystemLoseController : MonoBehaviour
             diamonBonus = diamond * GameManager.InfoTalent[15][GameManager.levelTalent[15]] / 100;
             textMeshDiamondBonus.text = "(+" + diamonBonus.ToString() + ")";
             textMeshDiamondBonus.Commit();
+            GameManager.totalDiamond += diamonBonus;
         }
         textMeshCoin.text = GameManager.coinInStage.ToString();
         textMeshCoin.Commit();

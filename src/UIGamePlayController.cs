@@ -192,6 +192,7 @@ public class UIGamePlayController : MonoBehaviour
         {
             SetAttackTotem();
         }
+        else if (GameManager.idTotem == 5) { castle.SetCritAgain(); }
     }
 
     void SetAttackSpeedTotem()

@@ -1,0 +1,175 @@
+// Stand-in for Easy Save 2 (ES2, read only) and the Easy Save 3 base types that src/ES3Types derives from.
+// ES2 file format: a text file under Application.persistentDataPath, one "tag=<JSON value>" per line.
+// A key "file?tag=name" reads tag "name" from that file; a bare key "name" reads tag "name" from "ES2.txt".
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using UnityEngine;
+
+public static class ES2
+{
+	static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+	static string Find(string key)
+	{
+		string file = "ES2.txt", tag = key;
+		int q = key.IndexOf("?tag=", StringComparison.Ordinal);
+		if (q >= 0)
+		{
+			file = key.Substring(0, q);
+			tag = key.Substring(q + 5);
+		}
+		string path = Path.Combine(Application.persistentDataPath, file);
+		if (!File.Exists(path))
+		{
+			return null;
+		}
+		foreach (string line in File.ReadAllLines(path))
+		{
+			if (line.StartsWith(tag + "=", StringComparison.Ordinal))
+			{
+				return line.Substring(tag.Length + 1);
+			}
+		}
+		return null;
+	}
+
+	public static bool Exists(string key)
+	{
+		return Find(key) != null;
+	}
+
+	public static T Load<T>(string key)
+	{
+		return JsonSerializer.Deserialize<T>(Find(key), options);
+	}
+
+	public static T[] LoadArray<T>(string key)
+	{
+		return Load<T[]>(key);
+	}
+
+	public static List<T> LoadList<T>(string key)
+	{
+		return Load<List<T>>(key);
+	}
+}
+
+[AttributeUsage(AttributeTargets.Class)]
+public class ES3PropertiesAttribute : Attribute
+{
+	public string[] members;
+
+	public ES3PropertiesAttribute(params string[] members)
+	{
+		this.members = members;
+	}
+}
+
+// Properties as written, in order.
+public class ES3Writer
+{
+	public List<KeyValuePair<string, object>> properties = new List<KeyValuePair<string, object>>();
+
+	public void WriteProperty(string name, object value, ES3Types.ES3Type type)
+	{
+		properties.Add(new KeyValuePair<string, object>(name, type.Convert(value)));
+	}
+}
+
+// Reads back what an ES3Writer holds: Properties walks the names, Read gives the value of the current one.
+public class ES3Reader
+{
+	List<KeyValuePair<string, object>> properties;
+	int index;
+
+	public ES3Reader(List<KeyValuePair<string, object>> properties)
+	{
+		this.properties = properties;
+	}
+
+	public IEnumerable<string> Properties
+	{
+		get
+		{
+			for (index = 0; index < properties.Count; index++)
+			{
+				yield return properties[index].Key;
+			}
+		}
+	}
+
+	public T Read<T>(ES3Types.ES3Type type)
+	{
+		return (T)type.Convert(properties[index].Value);
+	}
+
+	public void Skip()
+	{
+	}
+}
+
+namespace ES3Types
+{
+	public abstract class ES3Type
+	{
+		public Type type;
+
+		protected ES3Type(Type type)
+		{
+			this.type = type;
+		}
+
+		internal virtual object Convert(object value)
+		{
+			return value;
+		}
+	}
+
+	public class ES3Type_int : ES3Type
+	{
+		public static ES3Type Instance = new ES3Type_int();
+
+		public ES3Type_int() : base(typeof(int))
+		{
+		}
+
+		internal override object Convert(object value)
+		{
+			return System.Convert.ToInt32(value);
+		}
+	}
+
+	public abstract class ES3ObjectType : ES3Type
+	{
+		protected ES3ObjectType(Type type) : base(type)
+		{
+		}
+
+		protected abstract void WriteObject(object obj, ES3Writer writer);
+		protected abstract void ReadObject<T>(ES3Reader reader, object obj);
+		protected abstract object ReadObject<T>(ES3Reader reader);
+
+		public void Write(object obj, ES3Writer writer)
+		{
+			WriteObject(obj, writer);
+		}
+
+		public object Read<T>(ES3Reader reader)
+		{
+			return ReadObject<T>(reader);
+		}
+	}
+
+	// An array of elementType values.
+	public class ES3ArrayType : ES3Type
+	{
+		public ES3Type elementType;
+
+		public ES3ArrayType(Type type, ES3Type elementType) : base(type)
+		{
+			this.elementType = elementType;
+		}
+	}
+}
