@@ -52,7 +52,7 @@ public static class Program
     {
         GameObject go = Find(name);
         if (go == null) { Console.WriteLine("no object " + name); return; }
-        if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+        if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(x => x.Name == handler)))
         { Console.WriteLine(name + " has no " + handler); return; }
         GameObject b = new GameObject("tap");
         b.AddComponent<IndexController>().index = index;
@@ -61,15 +61,15 @@ public static class Program
         UnityHost.Run(0.6f);
     }
 
-    // Prints every showing text with its object's name (and its parent's).
+    // Prints every showing text with its object's path.
     public static void Look()
     {
         foreach (tk2dTextMesh t in Object.FindObjectsOfType<tk2dTextMesh>())
         {
             if (string.IsNullOrEmpty(t.text) || t.color.a <= 0f) continue;
-            Transform p = t.transform.parent;
-            Console.WriteLine((p != null ? p.name + "/" : "") + t.name + ": " + t.text);
+            string path = t.name;
+            for (Transform p = t.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;
+            Console.WriteLine(path.Replace("(Clone)", "") + ": " + t.text);
         }
     }
-
 }

@@ -16,7 +16,7 @@ public static class Scenes
         UnityHost.RegisterScene("LoadingSelectMap", () => Loading(0));
         UnityHost.RegisterScene("SelectMap", SelectMapScene.Scene);
         UnityHost.RegisterScene("LoadingGamePlay", () => Loading(1));
-        //TMP GamePlayScene.Register();
+        GamePlayScene.Register();
     }
 
     static void Menu()
