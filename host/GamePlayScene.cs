@@ -18,7 +18,7 @@ public static class GamePlayScene
         Camera cam = Add<Camera>("Main Camera", null);
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0f, 0f, -10f);
-        Transform mid = Obj("pointMid", cam).transform;
+        Transform mid = Obj("pointMid", cam, 0f, 0f).transform;
         // What the crossbow aims at by touch when auto aim is off: in front of every other collider.
         BoxCollider arena = Add<BoxCollider>("Arena", null);
         arena.center = new Vector3(3f, -0.5f, 0f);
@@ -238,7 +238,10 @@ public static class GamePlayScene
             Prefab("Enemy/" + (sheep ? "sheep" : i.ToString()), sheep ? "Sheep" : "Enemy" + i, r =>
             {
                 Spine.EnemyController e = r.AddComponent<Spine.EnemyController>();
-                r.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+                // A body standing on its position, tall enough for shots aimed at its feet.
+                BoxCollider2D box = r.AddComponent<BoxCollider2D>();
+                box.size = new Vector2(0.8f, 1.4f);
+                box.offset = new Vector2(0f, 0.3f);
                 e.skeleton = Skel(r, sheep ? "idle" : "walk", true);
                 e.clipHP = Add<tk2dClippedSprite>("hp", r);
                 e.clipHP.transform.localPosition = new Vector3(0f, 0.8f, 0f);

@@ -26,6 +26,7 @@ public static class SelectMapScene
         s.pointRedCastle = Obj("redCastle", s.btnCastle);
         s.pointRedMission = Obj("redMission", mid);
         s.Gift = Obj("btnGift", mid);
+        s.Gift.AddComponent<RotateController>().typeMove = 1; // the gift button bobs
         s.giftCode = Obj("btnGiftCode", mid);
         s.DragonIsland = Off(Obj("DragonIsland", null, 30f, 1f));
         s.Noti = Scenes.Noti;

@@ -105,7 +105,6 @@ public class AdsVideoController : MonoBehaviour
 	/// </summary>
 	public static void ShowVideoReward()
 	{
-		isDouble = false;
 		if (rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
 		{
 			rewardBasedVideo.Show();

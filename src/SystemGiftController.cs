@@ -50,6 +50,7 @@ public class SystemGiftController : MonoBehaviour {
 
     public void OnclickWatch() {
         AudioController.Instance.SoundButtonAll();
+        AdsVideoController.isDouble = false;
         AdsVideoController.ShowVideoReward();
         UnityEngine.Object.Destroy(base.gameObject);
     }

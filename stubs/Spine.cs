@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime (Spine, Spine.Unity): placeholder animations 1 s long, one event half way, then Complete.
+// Stand-in for the Spine runtime (Spine, Spine.Unity): placeholder animations 1 s long, one event half way (none in a loop), then Complete.
 using UnityEngine;
 
 namespace Spine
@@ -67,7 +67,8 @@ namespace Spine
 			e.time += dt;
 			while (true)
 			{
-				if (prev < Length / 2f && e.time >= Length / 2f && Event != null)
+				// Loops (stand, idle, walk) carry no event.
+				if (!e.Loop && prev < Length / 2f && e.time >= Length / 2f && Event != null)
 				{
 					Event(e, new Spine.Event { Data = new EventData { name = e.Animation.name } });
 				}

@@ -1,0 +1,184 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// A player past the tutorial, on the map.
+public abstract class MapTest : GameTest
+{
+    protected MapTest() { var w = System.IO.File.AppendText("/tmp/errs.txt"); w.AutoFlush = true; System.Console.SetError(w); }
+    protected static void Map(int stage)
+    {
+        GameManager.Tutorial = 11;
+        GameManager.key_stage = stage;
+        if (GameManager.countStart == 0) Load("Menu");
+        Load("SelectMap");
+    }
+
+    protected static string Notice() => Text("Notice");
+
+    protected static bool Shown(string name) => Find(name) != null;
+
+    protected static string Sprite(string name) => Find(name).GetComponent<tk2dSprite>().CurrentSprite.name;
+}
+
+public class MapTests : MapTest
+{
+    [Fact]
+    public void MapShowsProgressStagesRedPointsAndItsButtons()
+    {
+        GameManager.Tutorial = 11;
+        GameManager.key_stage = 20;
+        GameManager.totalCoin = 1234;
+        GameManager.totalDiamond = 56;
+        GameManager.totalStars = 40;
+        GameManager.key_star[0] = 3;
+        GameManager.key_star[1] = 1;
+        Load("Menu");
+        Tap("Menu", "OnclickStart");
+        UnityHost.Run(3f);
+
+        Assert.Equal("1234", Text("coins"));
+        Assert.Equal("56", Text("diamonds"));
+        Assert.Equal("40 /63", Text("stars"));
+        Assert.Equal("levelIce3", Sprite("Stage1"));
+        Assert.Equal("levelIce1", Sprite("Stage2"));
+        Assert.True(Shown("Stage21"));
+        Assert.False(Shown("Stage22"));
+        Assert.Equal(Find("Stage21").transform.position.x, Camera.main.transform.position.x);
+        Assert.Equal(Find("Stage21").transform.position.x - 0.15f, Find("IconBattle").transform.position.x, 3);
+        Assert.True(Shown("redCastle"));
+        Assert.True(Shown("redMission"));
+
+        Tap("SelectMap", "OnclickBtnSound");
+        Assert.Equal(0, GameManager.key_sound);
+        Assert.Equal("soundnot", Sprite("btnSound"));
+        Assert.True(Find<SelectMapController>().MusicSelectMap.mute);
+
+        Assert.True(Shown("btnGift"));
+        Tap("SelectMap", "OnclickGiftVideo");
+        Assert.False(Shown("btnGift"));
+        Assert.True(Shown("GiftVideo"));
+
+        Tap("SelectMap", "RateGame");
+        Assert.Equal(1, GameManager.rate);
+        TextWriter stdout = System.Console.Out;
+        StringWriter console = new StringWriter();
+        System.Console.SetOut(console);
+        Tap("SelectMap", "OpenGiftCode");
+        System.Console.SetOut(stdout);
+        Assert.Contains("OpenURL: https://www.facebook.com/", console.ToString());
+
+        Tap("SelectMap", "OnclickBtnLower", 3);
+        Assert.True(Shown("Castle"));
+    }
+
+    [Fact]
+    public void PanelsGoblinMineAndDragonIslandOpenByStage()
+    {
+        GameManager.levelCastle = 10;
+        Map(4);
+        Assert.False(Shown("redCastle"));
+        Assert.False(Shown("DragonIsland"));
+        Tap("SelectMap", "OnclickBtnLower", 4);
+        Assert.Equal("Unlock after pass 5 level!", Notice());
+        Assert.False(Shown("Equipment"));
+        Tap("SelectMap", "OnclickBtnLower", 2);
+        Assert.Equal("Unlock after pass 8 level!", Notice());
+        Assert.False(Shown("Totems"));
+        Tap("SelectMap", "OnclickGoblinMine");
+        Assert.Equal("Unlock after pass 10 levels!", Notice());
+
+        Map(30);
+        Assert.True(Shown("redCastle"));
+        Assert.True(Shown("DragonIsland"));
+        Tap("SelectMap", "OnclickBtnLower", 4);
+        Tap("SelectMap", "OnclickBtnLower", 2);
+        Assert.True(Shown("Equipment") && Shown("Totems"));
+        Tap("SelectMap", "OnclickGoblinMine");
+        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal(120, GameManager.stage);
+        Map(30);
+        Tap("SelectMap", "OnclickGoblinMine");
+        Assert.Equal("Please coming tomorrow!", Notice());
+    }
+
+    [Fact]
+    public void BattleSetupPicksHeroesShowsPacksAndStarts()
+    {
+        GameManager.levelHero[1] = 3;
+        GameManager.key_Pack[0] = 1;
+        Map(5);
+        Tap("Stage3", "OnclickMyseft");
+        Assert.Equal(2, GameManager.stage);
+        Assert.True(Shown("Battle"));
+        SystemBattleController b = Find<SystemBattleController>();
+        Assert.True(Shown("slot0") && b.imageTickUnit[0].activeSelf && !b.imageTickUnit[1].activeSelf);
+        Assert.False(Find("card1").GetComponent<HeroesCardController>().imgLock.activeSelf);
+        Assert.True(Find("card2").GetComponent<HeroesCardController>().imgLock.activeSelf);
+        Assert.False(Shown("btnPackMirana"));
+        Assert.Equal(0f, Find("btnPackMiss").transform.localPosition.x);
+
+        Tap("Battle", "OnclickPickHero", 1);
+        Assert.Equal(new[] { 0, 1, -1, -1 }, GameManager.allHeroBattle);
+        HeroesSelectedController slot = b.UnitSelected[1].GetComponent<HeroesSelectedController>();
+        Assert.Equal("ZeusHead", slot.spriteHero.CurrentSprite.name);
+        Assert.Equal("3", slot.textMeshlevel.text);
+        Assert.True(b.imageTickUnit[1].activeSelf);
+        Tap("Battle", "OnclickPickHero", 0);
+        Assert.Equal(new[] { -1, 1, -1, -1 }, GameManager.allHeroBattle);
+        Assert.False(Shown("slot0") || b.imageTickUnit[0].activeSelf);
+
+        Tap("Battle", "OnclickPackMiss");
+        Assert.True(Shown("PackMiss"));
+        Tap("Battle", "OnclickStart");
+        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void BattleSlotsHoldFourHeroesAndOwnedPacksHide()
+    {
+        GameManager.key_Pack = new[] { 1, 1 };
+        GameManager.allHeroBattle = new[] { 0, 1, 2, 3 };
+        Map(5);
+        Tap("Stage1", "OnclickMyseft");
+        Assert.Equal(-0.3f, Find<SystemBattleController>().board.transform.localPosition.y);
+        Tap("Battle", "OnclickPickHero", 4);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, GameManager.allHeroBattle);
+        Tap("Battle", "OnclickHeroesSelected", 2);
+        Assert.Equal(new[] { 0, 1, -1, 3 }, GameManager.allHeroBattle);
+        Assert.False(Shown("slot2"));
+        Tap("Battle", "OnclickPickHero", 4);
+        Assert.Equal(new[] { 0, 1, 4, 3 }, GameManager.allHeroBattle);
+    }
+
+    [Fact]
+    public void DragonIslandStartsItsStageAndResetsForDiamonds()
+    {
+        GameManager.key_stageDragon = 6;
+        GameManager.totalDiamond = 120;
+        Map(30);
+        Tap("SelectMap", "OnclickDragonIsland");
+        Assert.Equal("Stage 7", Text("stage"));
+        Assert.Equal("100", Text("resetCost"));
+        Tap("Dragon", "OnClickResetDragon");
+        Assert.Equal(20, GameManager.totalDiamond);
+        Assert.Equal("Stage 1", Text("stage"));
+        Assert.Equal("150", Text("resetCost"));
+        Assert.Equal("Dragon stages reset successful!!!", Text("message"));
+        Tap("Dragon", "OnClickResetDragon");
+        Assert.Equal(20, GameManager.totalDiamond);
+        Assert.Equal("Not enough diamond!!!", Text("message"));
+
+        Tap("Dragon", "OnclickStart");
+        Assert.True(GameManager.isDragon);
+        Assert.Equal(0, GameManager.stage);
+        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
+
+        GameManager.key_stageDragon = 100;
+        Map(30);
+        Tap("SelectMap", "OnclickDragonIsland");
+        Assert.Equal("Max", Text("stage"));
+        Assert.False(Find("btnStart").GetComponent<BoxCollider>().enabled);
+    }
+}
