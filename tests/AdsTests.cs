@@ -47,7 +47,6 @@ public class AdsTests : GameTest
         UnityEngine.UnityHost.Run(3.5f);
         Assert.Equal("120", Text("coin"));
         int coins = GameManager.totalCoin;
-        System.Console.WriteLine("DBG " + (AdsVideoController.rewardBasedVideo?.IsLoaded()) + " ads " + Find<AdsVideoController>() + " win " + Find("systemWin"));
         Tap("systemWin", "OnClickDoubleGold");
         Assert.Equal(coins + 120, GameManager.totalCoin);
         Assert.False(Find("systemWin").GetComponent<SystemWinController>().btnWatchDouble.activeSelf);

@@ -49,7 +49,7 @@ public class BattleTests : GameTest
         Assert.Equal("15", Text("coin"));
         Assert.Equal((20 + GameManager.diamondInStage).ToString(), Text("diamond"));
         Assert.Equal(15, PlayerPrefs.GetInt("totalCoin"));
-        Assert.Equal(20 + GameManager.diamondInStage, PlayerPrefs.GetInt("totalDiamond"));
+        Assert.Equal(20 + GameManager.diamondInStage, GameManager.totalDiamond);
         Assert.Equal(1, PlayerPrefs.GetInt("key_stage"));
         Assert.Equal(3, PlayerPrefs.GetInt("totalStars"));
         Assert.Equal(3, PlayerPrefsX.GetIntArray("key_star")[0]);

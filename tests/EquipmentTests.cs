@@ -16,6 +16,8 @@ public class EquipmentTests : GameTest
         for (int i = 0; i < 3; i++) DataController.ItemBags.Add(ItemController.Create(100 + i, types[i], 1, 0));
         Load("SelectMap");
         Tap("SelectMap", "OnclickBtnLower", 4);
+        Tap("Equipment", "OnclickHeroes", 1);
+        Assert.Null(Find("EquipItem")); // hero 1 is locked
         Tap("Equipment", "OnclickHeroes", 0);
         HeroesBag bag = DataController.GetListBagByIDHero(0);
         InfoEquipItemController popup = Find<InfoEquipItemController>();

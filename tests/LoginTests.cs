@@ -79,5 +79,11 @@ public class LoginTests : OnlineTest
         Tap("LoginDialog", "LoginWithGuest");
         Assert.Equal("SelectMap", SceneManager.GetActiveScene().name);
         Assert.Equal(3, PlayerPrefs.GetInt("login"));
+        // A guest's battle uploads nothing.
+        GameManager.key_stage = 10;
+        Tap("SelectMap", "OnclickGoblinMine");
+        UnityHost.Run(2.5f);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        Assert.False(Directory.Exists(GameServer.Folder));
     }
 }

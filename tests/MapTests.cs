@@ -6,7 +6,6 @@ using Xunit;
 // A player past the tutorial, on the map.
 public abstract class MapTest : GameTest
 {
-    protected MapTest() { var w = System.IO.File.AppendText("/tmp/errs.txt"); w.AutoFlush = true; System.Console.SetError(w); }
     protected static void Map(int stage)
     {
         GameManager.Tutorial = 11;

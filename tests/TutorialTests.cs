@@ -1,29 +1,42 @@
+using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 public class TutorialTests : GameTest
 {
-    readonly ITestOutputHelper o;
-    public TutorialTests(ITestOutputHelper o) { this.o = o; }
-
+    // Job 22: a new player taps the arrow wherever it points, and goes home from each won battle.
     [Fact]
-    public void Explore()
+    public void ArrowLeadsANewPlayerThroughStepsZeroToSix()
     {
         Load("Menu");
         Tap("Menu", "OnclickStart");
         UnityHost.Run(3f);
-        for (int k = 0; k < 40; k++)
+        List<string> path = new List<string>();
+        while (GameManager.Tutorial < 10 && path.Count < 30)
         {
-            GameObject t = Find("Tutorial");
-            string tgt = t == null ? "-" : t.GetComponent<TutorialController>()._target?.name;
-            o.WriteLine($"{k} {SceneManager.GetActiveScene().name} T={GameManager.Tutorial} N={GameManager.TutorialNoSave} tut={(t != null)} target={tgt} win={(Find("systemWin") != null)}");
-            if (t != null) Tap("Tutorial", "OnclickHandtutorial");
-            else if (Find("systemWin") != null) { Tap("systemWin", "OnclickHome"); UnityHost.Run(3f, 0.1f); }
-            else UnityHost.Run(10f, 0.1f);
-            if (GameManager.Tutorial >= 10) break;
+            GameObject arrow = Find("Tutorial");
+            if (arrow != null)
+            {
+                path.Add(GameManager.Tutorial + " " + arrow.GetComponent<TutorialController>()._target.name.Replace("(Clone)", ""));
+                Tap("Tutorial", "OnclickHandtutorial");
+            }
+            else if (Find("systemWin") != null)
+            {
+                Assert.Null(Find("btnNext"));
+                Tap("systemWin", "OnclickHome");
+                UnityHost.Run(3f);
+            }
+            else UnityHost.Run(1f, 0.1f);
         }
-        o.WriteLine($"end {SceneManager.GetActiveScene().name} T={GameManager.Tutorial} N={GameManager.TutorialNoSave}");
+        Assert.Equal(new[] { "0 SelectMap", "0 Battle", "0 Battle", "0 UIGamePlay", "1 SelectMap", "1 Chests",
+            "2 BonusChest", "2 Chests", "2 SelectMap", "2 Battle", "2 Battle", "3 SelectMap", "3 Castle", "4 Castle",
+            "4 SelectMap", "4 Heroes", "4 InfoHeroes", "5 InfoHeroes", "6 InfoHeroes", "6 Heroes" }, path);
+        // Two stages won, and Zeus, from the chest, fought beside Alleria in the second.
+        Assert.Equal(2, GameManager.key_stage);
+        Assert.Equal(1, GameManager.levelHero[1]);
+        Assert.Equal(new[] { 0, 1, -1, -1 }, GameManager.allHeroBattle);
+        Load("SelectMap");
+        Assert.Null(Find("Tutorial"));
+        Assert.Equal(10, PlayerPrefs.GetInt("Tutorial"));
     }
 }

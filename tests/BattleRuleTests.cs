@@ -1,0 +1,133 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Enemy = Spine.EnemyController;
+
+// The battle's rules: damage to enemies, their drops, the castle's hits and stars, the screens' bonuses.
+public class BattleRuleTests : GameTest
+{
+    // Stage 1's battle standing still (nothing moves or shoots while isStop), after Menu made the catalogue.
+    static UIGamePlayController Still()
+    {
+        Load("Menu");
+        Load("GamePlay");
+        GameManager.isStop = true;
+        return Find<UIGamePlayController>();
+    }
+
+    static Enemy NewEnemy(int maxhp, int armor)
+    {
+        GameObject go = Object.Instantiate(Resources.Load("Enemy/0"), new Vector3(5f, -1f, 0f), Quaternion.identity) as GameObject;
+        Enemy e = go.GetComponent<Enemy>();
+        e.SetDataEnemy(new level1 { maxhp = maxhp, armor = armor, gold = 7, mp = 40 });
+        return e;
+    }
+
+    [Fact]
+    public void EnemyDamageTakesCritArmorReductionAndPenetrationAndDiesOnce()
+    {
+        Still();
+        Enemy e = NewEnemy(200, 10);
+        int killed = 0;
+        e.EnemyKilled += (s, a) => killed++;
+        e.get_hit(30, false, 0, 0f);
+        UnityHost.Frame();
+        Assert.Equal("-20", Text("TextDamage"));
+        e.get_hit(30, true, 0, 0f);     // the crit doubles before the armor: 50
+        e.get_hit(30, false, 4, 0f);    // armor less dmgReduce: 24
+        e.get_hit(30, false, 0, 50f);   // half the armor gets through: 25
+        e.get_hit(5, false, 20, 0f);    // dmgReduce beyond the armor: 5
+        e.get_hit(5, false, 0, 0f);     // the armor stops all but 1
+        Assert.Equal(75f, e.curHpEnemy);
+        Assert.Equal(-1f + 75f / 200f, e.clipHP.ClipRect.x, 4);
+
+        e.get_hit(100, false, 0, 0f);
+        e.get_hit(100, false, 0, 0f);
+        Assert.True(e.isDeath);
+        Assert.Equal(-15f, e.curHpEnemy);
+        Assert.Equal(1, killed);
+        UnityHost.Run(1.5f);
+        Assert.True(e == null);
+        Assert.Equal("7", Text("coinStage"));
+        Assert.Equal(7, GameManager.totalCoin);
+    }
+
+    [Fact]
+    public void KillsDropCoinsAndNowAndThenDiamondsItemsAndSoulsThatTheLoseScreenShows()
+    {
+        UIGamePlayController ui = Still();
+        int bag = DataController.ItemBags.Count;
+        for (int i = 0; i < 300; i++) NewEnemy(10, 0).get_hit(10, false, 0, 0f);
+        UnityHost.Run(1.5f);
+        Assert.Equal(2100, GameManager.totalCoin);
+        Assert.InRange(GameManager.totalDiamond, 1, 299);
+        Assert.Equal(GameManager.diamondInStage, GameManager.totalDiamond);
+        Assert.NotEmpty(GameManager.idItemDrop);
+        Assert.Equal(bag + GameManager.idItemDrop.Count, DataController.ItemBags.Count);
+        Assert.InRange(GameManager.SoulDrop[0], 1, 299);
+        Assert.Equal(GameManager.SoulDrop[0], GameManager.soulStone[0]);
+
+        ui.Lose();
+        UnityHost.Run(3.5f);
+        Assert.Equal(GameManager.idItemDrop.Count, Object.FindObjectsOfType<ItemDrop>().Length);
+        Assert.Equal("x" + GameManager.SoulDrop[0], Text("number"));
+    }
+
+    [Fact]
+    public void CastleTakesHitsThroughDodgeDefenseAndRockhideGivesStarsByHPAndLosesOnce()
+    {
+        GameManager.HPCastle = 200;   // 1200 HP, defense 5: a hit of d takes d * 100 / 105
+        Still();
+        CastleController c = Find<CastleController>();
+        c.get_hit(420);
+        Assert.Equal(3, c.checkStar());   // 800 of 1200 left
+        c.get_hit(21);
+        Assert.Equal(2, c.checkStar());   // 780
+        GameManager.DodgeCastle = 100;
+        c.get_hit(999);
+        Assert.Equal(-1f + 780f / 1200f, c.clipHP.ClipRect.x, 4);
+        GameManager.DodgeCastle = 0;
+        c.get_hit(399);
+        Assert.Equal(2, c.checkStar());   // 400
+        c.get_hit(21);
+        Assert.Equal(1, c.checkStar());   // 380
+        for (int i = 0; i < 4; i++) c.BuffHPCastle();   // + 240 each, up to 1200
+        Assert.Equal(0f, c.clipHP.ClipRect.x, 4);
+        GameManager.idTotem = 4;          // Rockhide level 1: defense 5.25
+        c.get_hit(421);
+        Assert.Equal(3, c.checkStar());   // 800
+
+        c.get_hit(2000);
+        c.get_hit(2000);
+        UnityHost.Run(3.5f);
+        Assert.Single(Object.FindObjectsOfType<SystemLoseController>());
+    }
+
+    // Issue 9: talent 12's bonus coins without talent 11, the Golden totem on top, talent 15's diamonds on both screens.
+    [Fact]
+    public void WinAndLoseScreensAddTheirTalentAndTotemBonuses()
+    {
+        GameManager.levelTalent[12] = 2;   // 20 % more coins
+        GameManager.levelTalent[15] = 1;   // 10 % more diamonds
+        GameManager.coinInStage = 200;
+        GameManager.diamondInStage = 30;
+        SystemWinController win = (Object.Instantiate(Resources.Load("UIGamePlay/systemWin")) as GameObject).GetComponent<SystemWinController>();
+        win.curStage = 34;
+        win.isFirst = true;
+        UnityHost.Frame();
+        Assert.Equal("(+40)", Text("coinBonus"));
+        Assert.Equal("80", Text("diamond"));   // 30 + 50 for the first clear of stage 35
+        Assert.Equal("(+8)", Text("diamondBonus"));
+        Assert.Equal(40, GameManager.totalCoin);
+        Assert.Equal(58, GameManager.totalDiamond);
+        Object.Destroy(win.gameObject);
+
+        GameManager.idTotem = 2;           // Golden level 1: 10 % more
+        Object.Instantiate(Resources.Load("UIGamePlay/systemLose"));
+        UnityHost.Frame();
+        Assert.Equal("(+60)", Text("coinBonus"));
+        Assert.Equal("(+3)", Text("diamondBonus"));
+        Assert.Equal(100, GameManager.totalCoin);
+        Assert.Equal(61, GameManager.totalDiamond);
+    }
+}
