@@ -155,16 +155,19 @@ public class MapTests : MapTest
     public void DragonIslandStartsItsStageAndResetsForDiamonds()
     {
         GameManager.key_stageDragon = 6;
-        GameManager.totalDiamond = 120;
+        GameManager.totalDiamond = 270;
         Map(30);
         Tap("SelectMap", "OnclickDragonIsland");
         Assert.Equal("Stage 7", Text("stage"));
         Assert.Equal("100", Text("resetCost"));
         Tap("Dragon", "OnClickResetDragon");
-        Assert.Equal(20, GameManager.totalDiamond);
+        Assert.Equal(170, GameManager.totalDiamond);
         Assert.Equal("Stage 1", Text("stage"));
         Assert.Equal("150", Text("resetCost"));
         Assert.Equal("Dragon stages reset successful!!!", Text("message"));
+        Tap("Dragon", "OnClickResetDragon");
+        Assert.Equal(20, GameManager.totalDiamond);
+        Assert.Equal("200", Text("resetCost"));
         Tap("Dragon", "OnClickResetDragon");
         Assert.Equal(20, GameManager.totalDiamond);
         Assert.Equal("Not enough diamond!!!", Text("message"));

@@ -92,8 +92,9 @@ public class UpgradeTests : MapTest
     [Fact]
     public void TalentsStopAtLevelFiveAndWithoutStars()
     {
-        GameManager.totalStars = 3;
+        GameManager.totalStars = 10;
         GameManager.levelTalent[4] = 5;
+        GameManager.levelTalent[5] = 3;
         Map(3);
         Tap("SelectMap", "OnclickBtnLower", 1);
         SystemTalentController t = Find<SystemTalentController>();
@@ -101,14 +102,14 @@ public class UpgradeTests : MapTest
         Assert.Equal("MAX LEVEL", t.textMeshUpgrade.text);
         Tap("Talents", "OnclickUpgrade");
         Assert.Equal(5, GameManager.levelTalent[4]);
-        Assert.Equal(3, GameManager.totalStars);
+        Assert.Equal(10, GameManager.totalStars);
 
         Tap("Talents", "OnclickTalent", 5);
         Tap("Talents", "OnclickUpgrade");
-        Assert.Equal(1, GameManager.totalStars);
+        Assert.Equal(5, GameManager.totalStars);
         Tap("Talents", "OnclickUpgrade");
         Assert.Equal("Not enough stars!", Notice());
-        Assert.Equal(1, GameManager.levelTalent[5]);
+        Assert.Equal(4, GameManager.levelTalent[5]);
     }
 
     [Fact]
