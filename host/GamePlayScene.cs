@@ -19,10 +19,6 @@ public static class GamePlayScene
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0f, 0f, -10f);
         Transform mid = Obj("pointMid", cam, 0f, 0f).transform;
-        // What the crossbow aims at by touch when auto aim is off: in front of every other collider.
-        BoxCollider arena = Add<BoxCollider>("Arena", null);
-        arena.center = new Vector3(3f, -0.5f, 0f);
-        arena.size = new Vector3(12f, 6f, 8f);
 
         // Made before the UI: its Start reads the wave that UIGamePlayController's Start may begin.
         SpawnEnemyController sp = Add<SpawnEnemyController>("SpawnEnemy", null);
@@ -52,7 +48,7 @@ public static class GamePlayScene
         sp._UIGamePlay = ui;
         ui.pointMid = mid;
         ui.pointSkillWin = Obj("pointSkillWin", mid, -2.4f, -2.2f).transform;
-        ui.btnPause = Btn("btnPause", mid);
+        ui.btnPause = Obj("btnPause", mid);
         ui.spriteTimeScale = Sprite("btnSpeed", mid);
         ui.spriteAuto = Sprite("btnAuto", mid);
         ui.textMeshCoinStage = Text("coinStage", mid, "0");
@@ -103,11 +99,7 @@ public static class GamePlayScene
     // A coin (0), diamond (1) or MP (2) that flies to its readout.
     static GameObject Drop(string name, int type)
     {
-        return Prefab(null, name, r =>
-        {
-            r.AddComponent<tk2dSprite>();
-            r.AddComponent<AllDropController>().type = type;
-        });
+        return Prefab(null, name, r => r.AddComponent<AllDropController>().type = type);
     }
 
     // typeItemDrop 0 rolls and grants its drop; 1 only shows what the win and lose screens give it.
@@ -178,16 +170,16 @@ public static class GamePlayScene
         {
             SystemPauseController s = r.AddComponent<SystemPauseController>();
             s.spriteSound = Sprite("btnSound", r);
-            s.btnReplay = Btn("btnReplay", r);
+            s.btnReplay = Obj("btnReplay", r);
         });
         Prefab("UIGamePlay/systemWin", "systemWin", r =>
         {
             SystemWinController s = r.AddComponent<SystemWinController>();
             // The stars grow from nothing, one for each star won.
             s.StarsLight = Many(3, i => { GameObject g = Sprite("star" + i, r).gameObject; g.transform.localScale = Vector3.zero; return g; });
-            s.btnNext = Btn("btnNext", r);
-            s.btnReplay = Btn("btnReplay", r);
-            s.btnWatchDouble = Btn("btnWatchDouble", r);
+            s.btnNext = Obj("btnNext", r);
+            s.btnReplay = Obj("btnReplay", r);
+            s.btnWatchDouble = Obj("btnWatchDouble", r);
             s.pointItem = Obj("pointItem", r, 0f, -1f).transform;
             s.textMeshCoin = Text("coin", r);
             s.textMeshCoinBonus = Off(Text("coinBonus", r));
@@ -197,7 +189,7 @@ public static class GamePlayScene
         Prefab("UIGamePlay/systemLose", "systemLose", r =>
         {
             SystemLoseController s = r.AddComponent<SystemLoseController>();
-            s.btnReplay = Btn("btnReplay", r);
+            s.btnReplay = Obj("btnReplay", r);
             s.pointItem = Obj("pointItem", r, 0f, -1f).transform;
             s.textMeshCoin = Text("coin", r);
             s.textMeshCoinBonus = Off(Text("coinBonus", r));

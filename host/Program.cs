@@ -31,18 +31,13 @@ public static class Program
         Application.Quit();
     }
 
-    // Active objects of that name (a clone's "(Clone)" may be left off), oldest first.
-    static List<GameObject> Named(string name)
-    {
-        return Object.FindObjectsOfType<GameObject>().Where(g => g.name == name || g.name == name + "(Clone)").ToList();
-    }
-
-    // "name" is the newest such object, "name#k" the k-th oldest.
+    // The active objects of that name (a clone's "(Clone)" may be left off): "name" is the newest,
+    // "name#k" the k-th oldest.
     public static GameObject Find(string name)
     {
         int h = name.LastIndexOf('#'), k = -1;
         if (h > 0) { k = int.Parse(name.Substring(h + 1)); name = name.Substring(0, h); }
-        List<GameObject> all = Named(name);
+        List<GameObject> all = Object.FindObjectsOfType<GameObject>().Where(g => g.name == name || g.name == name + "(Clone)").ToList();
         if (all.Count == 0 || k >= all.Count) return null;
         return k < 0 ? all[all.Count - 1] : all[k];
     }

@@ -4,8 +4,8 @@ using static Build;
 
 public static class Scenes
 {
-    // Prefabs that several builders share.
-    public static GameObject Noti, Tile, Row, Tile1, Tile2;
+    // The notice that the map and its panels show.
+    public static GameObject Noti;
 
     public static void RegisterAll()
     {
@@ -59,26 +59,6 @@ public static class Scenes
             t.Arrow = Sprite("arrow", r).gameObject;
         });
         Prefab("MessagePopup", "MessagePopup", r => Set(r.AddComponent<MessagePopup>(), "txtMessage", Text("message", r)));
-        foreach (string e in new[] { "EffHero", "EffUpTown", "EffUpTalent" }) Prefab("Effect/" + e, e, r => r.AddComponent<tk2dSprite>());
-        Tile = ItemTile(0, "Item");
-        Row = ItemTile(0, "RowItem");
-        Tile1 = ItemTile(1, "BagTile");
-        Tile2 = ItemTile(2, "PickTile");
-    }
-
-    // An item tile (InfoItemController); typeClick 0 opens equip info, 1 bag info, 2 ticks it.
-    static GameObject ItemTile(int typeClick, string name)
-    {
-        return Prefab(null, name, r =>
-        {
-            InfoItemController c = r.AddComponent<InfoItemController>();
-            r.AddComponent<BoxCollider>();
-            c.typeClick = typeClick;
-            c.spriteBG = Sprite("bg", r);
-            c.spriteItem = Sprite("icon", r);
-            c.systemStar = Obj("stars", r);
-            c.star = Many(5, i => Sprite("star" + i, c.systemStar));
-            c.imgTicked = Off(Obj("ticked", r));
-        });
+        foreach (string e in new[] { "EffHero", "EffUpTown", "EffUpTalent" }) Prefab("Effect/" + e, e, r => { });
     }
 }

@@ -27,8 +27,7 @@ public static class SelectMapScene
         s.pointRedMission = Obj("redMission", mid);
         s.Gift = Obj("btnGift", mid);
         s.Gift.AddComponent<RotateController>().typeMove = 1; // the gift button bobs
-        s.giftCode = Obj("btnGiftCode", mid);
-        s.DragonIsland = Off(Obj("DragonIsland", null, 30f, 1f));
+        s.DragonIsland = Off(Obj("DragonIsland", null));
         s.Noti = Scenes.Noti;
         StageController[] st = Many(120, i =>
         {
@@ -36,7 +35,6 @@ public static class SelectMapScene
             n.transform.position = new Vector3(i * 0.54f, i % 2 * 0.6f - 0.3f, 0f);
             n.idStg = i;
             n.spriteStg = n.gameObject.AddComponent<tk2dSprite>();
-            n.gameObject.AddComponent<BoxCollider>();
             n.textMeshStage = Text("label", n);
             n.pointMid = mid;
             n.CMRSelectMap = cm;
@@ -70,9 +68,25 @@ public static class SelectMapScene
         battle = Off(Obj("battle", r));
     }
 
+    // An item tile (InfoItemController); typeClick 0 opens equip info, 1 bag info, 2 ticks it.
+    static GameObject ItemTile(int typeClick, string name)
+    {
+        return Prefab(null, name, r =>
+        {
+            InfoItemController c = r.AddComponent<InfoItemController>();
+            c.typeClick = typeClick;
+            c.spriteBG = Sprite("bg", r);
+            c.spriteItem = Sprite("icon", r);
+            c.systemStar = Obj("stars", r);
+            c.star = Many(5, i => Sprite("star" + i, c.systemStar));
+            c.imgTicked = Off(Obj("ticked", r));
+        });
+    }
+
     public static void Prefabs()
     {
-        Prefab("SelectMap/IconBattle", "IconBattle", r => r.AddComponent<tk2dSprite>());
+        Prefab("SelectMap/IconBattle", "IconBattle", r => { });
+        GameObject tile = ItemTile(0, "Item"), rowTile = ItemTile(0, "RowItem"), bagTile = ItemTile(1, "BagTile"), pick = ItemTile(2, "PickTile");
 
         // 0: heroes
         Panel<SystemHeroesController>("SelectMap/0", "Heroes", (c, b) => c.boardHero = Many(11, i =>
@@ -160,27 +174,22 @@ public static class SelectMapScene
             HeroesItemController h = Add<HeroesItemController>("Hero" + i, b);
             h.idHr = i;
             HeroRow(h.gameObject, out h.spriteFrame, out h.spriteHr, out h.textMeshLevel, out h.textMeshNameHero, out h.battle);
-            h.Item = Scenes.Row;
+            h.Item = rowTile;
             h.BG_Item = Many(6, j => Obj("slot" + j, h));
             return h;
         }));
         Prefab("SelectMap/InfoEquipItem", "EquipItem", r =>
         {
             InfoEquipItemController c = r.AddComponent<InfoEquipItemController>();
-            c.Item = Scenes.Tile;
-            c.BG_Item = Many(6, i =>
-            {
-                GameObject s = Obj("slot" + i, r, typeof(BoxCollider), typeof(tk2dUIItem), typeof(IndexController));
-                s.GetComponent<IndexController>().index = i;
-                return s;
-            });
+            c.Item = tile;
+            c.BG_Item = Many(6, i => Obj("slot" + i, r));
             c.Info = Off(Obj("info", r));
             ItemInfo(c.Info, out c.spriteBG, out c.SpriteIconInfo, out c.starsInfo, out c.textMeshNameItemInfo, out c.textMeshDesItemInfo);
         });
         Prefab("SelectMap/BagItem", "BagItem", r =>
         {
             SystemBagItemController c = r.AddComponent<SystemBagItemController>();
-            c.ItemBag = Scenes.Tile1;
+            c.ItemBag = bagTile;
             c.Scroll = r.AddComponent<tk2dUIScrollableArea>();
             c.BG_Item = Obj("items", r).transform;
             c.Selected = Off(Sprite("selected", r).gameObject);
@@ -190,19 +199,18 @@ public static class SelectMapScene
         Prefab("SelectMap/UpgradeItem", "UpgradeItem", r =>
         {
             SystemUpgradeItemController c = r.AddComponent<SystemUpgradeItemController>();
-            c.ItemPrefab = Scenes.Tile2;
+            c.ItemPrefab = pick;
             c.Noti = Scenes.Noti;
             c.BG_ItemDedication = Many(5, i => Obj("slot" + i, r));
             c.BG_ItemUpgrade = Sprite("bg", r);
             c.IconItemUpgrade = Sprite("icon", r);
             c.Stars = Many(5, i => Sprite("star" + i, r));
-            c.SkeletonAnimation = Add<SkeletonAnimation>("anim", r);
         });
         Prefab("SelectMap/BagItemUpgrade", "BagItemUpgrade", r =>
         {
             BagItemUpgradeController c = r.AddComponent<BagItemUpgradeController>();
             c.Scroll = r.AddComponent<tk2dUIScrollableArea>();
-            c.ItemBagUpgrade = Scenes.Tile2;
+            c.ItemBagUpgrade = pick;
             c.BG_ItemUpgrade = Obj("items", r).transform;
         });
 
@@ -230,7 +238,7 @@ public static class SelectMapScene
             c.box = r.AddComponent<BoxCollider>();
             c.Point = Add<BoxCollider>("rewards", r).transform;
             c.Point.GetComponent<BoxCollider>().enabled = false;
-            c.Btn = Off(Btn("btnAgain", r));
+            c.Btn = Off(Obj("btnAgain", r));
             c.textMeshPrice = Text("price", c.Btn);
             c.textMeshBtn = Text("label", c.Btn);
             c.ItemBonus = bonus;
@@ -303,7 +311,7 @@ public static class SelectMapScene
         {
             SystemGiftController c = r.AddComponent<SystemGiftController>();
             c.bonusSoul = Off(Obj("soul", r, typeof(tk2dSprite)));
-            c.bonusDiamond = Off(Obj("diamond", r, typeof(tk2dSprite)));
+            c.bonusDiamond = Off(Obj("diamond", r));
         });
 
         // Battle setup, opened from a stage, and its packs

@@ -92,10 +92,9 @@ public class AdsVideoController : MonoBehaviour
 
 	public static void ShowAdsFull()
 	{
-		if (interstitial != null && interstitial.IsLoaded())
+		if (interstitial.IsLoaded())
 		{
 			interstitial.Show();
-			RequestInterstitial();
 		}
 	}
 

@@ -11,10 +11,6 @@ public class LevelSkillHeroes
     public float z;
     public float w;
 
-    public LevelSkillHeroes()
-    {
-    }
-
     public LevelSkillHeroes(float x, float y, float z, float w)
     {
         this.x = x;

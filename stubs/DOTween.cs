@@ -89,10 +89,6 @@ namespace DG.Tweening
 				dt = -delay;
 				delay = 0f;
 			}
-			if (apply == null)
-			{
-				apply = setup();
-			}
 			time += dt;
 			while (time >= duration)
 			{
@@ -102,28 +98,23 @@ namespace DG.Tweening
 					return false;
 				}
 				loop++;
-				time = duration > 0f ? time - duration : 0f;
-				if (duration <= 0f)
-				{
-					break;
-				}
+				time -= duration;
 			}
-			apply(Progress(loop, duration > 0f ? time / duration : 1f));
+			Apply(Progress(loop, time / duration));
 			return true;
+		}
+
+		// The start value is read on the first step, after the delay.
+		Action<float> Apply
+		{
+			get { return apply ??= setup(); }
 		}
 
 		void Finish()
 		{
-			if (apply == null)
-			{
-				apply = setup();
-			}
-			apply(Progress(loops < 0 ? 0 : loops - 1, 1f));
+			Apply(Progress(loops < 0 ? 0 : loops - 1, 1f));
 			active = false;
-			if (onComplete != null)
-			{
-				onComplete();
-			}
+			onComplete?.Invoke();
 		}
 
 		// Jumps to the end, calls OnComplete and kills the tween.
@@ -137,18 +128,11 @@ namespace DG.Tweening
 		}
 	}
 
-	public class Tweener : Tween
-	{
-		internal Tweener(UnityEngine.Object target, float duration, Func<Action<float>> setup) : base(target, duration, setup)
-		{
-		}
-	}
-
 	public static class DOTween
 	{
-		public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
+		public static Tween To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
 		{
-			return new Tweener(null, duration, () =>
+			return new Tween(null, duration, () =>
 			{
 				int from = getter();
 				return p => setter((int)Math.Round(from + (endValue - from) * p));
@@ -159,7 +143,7 @@ namespace DG.Tweening
 	public static class TweenExtensions
 	{
 		// An extension, so a null tween can be killed.
-		public static void Kill(this Tween t, bool complete = false)
+		public static void Kill(this Tween t, bool complete)
 		{
 			if (t == null)
 			{
@@ -180,7 +164,7 @@ namespace DG.Tweening
 			return t;
 		}
 
-		public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			t.loops = loops;
 			t.loopType = loopType;
@@ -220,55 +204,55 @@ namespace DG.Tweening
 			};
 		}
 
-		public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
+		public static Tween DOMove(this Transform t, Vector3 endValue, float duration)
 		{
-			return new Tweener(t, duration, Lerp(() => t.position, v => t.position = v, endValue));
+			return new Tween(t, duration, Lerp(() => t.position, v => t.position = v, endValue));
 		}
 
-		public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false)
+		public static Tween DOMoveY(this Transform t, float endValue, float duration, bool snapping = false)
 		{
-			return new Tweener(t, duration, Lerp(() => t.position.y, y => t.position = new Vector3(t.position.x, y, t.position.z), endValue));
+			return new Tween(t, duration, Lerp(() => t.position.y, y => t.position = new Vector3(t.position.x, y, t.position.z), endValue));
 		}
 
-		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
+		public static Tween DOLocalMove(this Transform t, Vector3 endValue, float duration)
 		{
-			return new Tweener(t, duration, Lerp(() => t.localPosition, v => t.localPosition = v, endValue));
+			return new Tween(t, duration, Lerp(() => t.localPosition, v => t.localPosition = v, endValue));
 		}
 
-		public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false)
+		public static Tween DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false)
 		{
-			return new Tweener(t, duration, Lerp(() => t.localPosition.x, x => t.localPosition = new Vector3(x, t.localPosition.y, t.localPosition.z), endValue));
+			return new Tween(t, duration, Lerp(() => t.localPosition.x, x => t.localPosition = new Vector3(x, t.localPosition.y, t.localPosition.z), endValue));
 		}
 
-		public static Tweener DOScale(this Transform t, Vector3 endValue, float duration)
+		public static Tween DOScale(this Transform t, Vector3 endValue, float duration)
 		{
-			return new Tweener(t, duration, Lerp(() => t.localScale, v => t.localScale = v, endValue));
+			return new Tween(t, duration, Lerp(() => t.localScale, v => t.localScale = v, endValue));
 		}
 
-		public static Tweener DOScale(this Transform t, float endValue, float duration)
+		public static Tween DOScale(this Transform t, float endValue, float duration)
 		{
 			return t.DOScale(Vector3.one * endValue, duration);
 		}
 
 		// FastBeyond360: the angles go straight from the start to endValue, past 360 if asked.
-		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.FastBeyond360)
+		public static Tween DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode)
 		{
-			return new Tweener(t, duration, Lerp(() => t.rotation.Angles(), v => t.rotation = Quaternion.Euler(v), endValue));
+			return new Tween(t, duration, Lerp(() => t.rotation.Angles(), v => t.rotation = Quaternion.Euler(v), endValue));
 		}
 
-		public static Tweener DOFade(this tk2dBaseSprite s, float endValue, float duration)
+		public static Tween DOFade(this tk2dBaseSprite s, float endValue, float duration)
 		{
-			return new Tweener(s, duration, Lerp(() => s.color.a, a => s.color = new Color(s.color.r, s.color.g, s.color.b, a), endValue));
+			return new Tween(s, duration, Lerp(() => s.color.a, a => s.color = new Color(s.color.r, s.color.g, s.color.b, a), endValue));
 		}
 
-		public static Tweener DOScale(this tk2dBaseSprite s, Vector3 endValue, float duration)
+		public static Tween DOScale(this tk2dBaseSprite s, Vector3 endValue, float duration)
 		{
-			return new Tweener(s, duration, Lerp(() => s.scale, v => s.scale = v, endValue));
+			return new Tween(s, duration, Lerp(() => s.scale, v => s.scale = v, endValue));
 		}
 
-		public static Tweener DOScale(this tk2dTextMesh s, Vector3 endValue, float duration)
+		public static Tween DOScale(this tk2dTextMesh s, Vector3 endValue, float duration)
 		{
-			return new Tweener(s, duration, Lerp(() => s.scale, v => s.scale = v, endValue));
+			return new Tween(s, duration, Lerp(() => s.scale, v => s.scale = v, endValue));
 		}
 	}
 }

@@ -59,35 +59,27 @@ public static class ES2
 [AttributeUsage(AttributeTargets.Class)]
 public class ES3PropertiesAttribute : Attribute
 {
-	public string[] members;
-
 	public ES3PropertiesAttribute(params string[] members)
 	{
-		this.members = members;
 	}
 }
 
-// Properties as written, in order.
+// Nothing saves with Easy Save 3 here: the game's ES3 types derive from these and read and write lists of properties.
 public class ES3Writer
 {
-	public List<KeyValuePair<string, object>> properties = new List<KeyValuePair<string, object>>();
+	internal List<KeyValuePair<string, object>> properties = new List<KeyValuePair<string, object>>();
 
 	public void WriteProperty(string name, object value, ES3Types.ES3Type type)
 	{
-		properties.Add(new KeyValuePair<string, object>(name, type.Convert(value)));
+		properties.Add(new KeyValuePair<string, object>(name, value));
 	}
 }
 
-// Reads back what an ES3Writer holds: Properties walks the names, Read gives the value of the current one.
+// Properties walks the names, Read gives the value of the current one.
 public class ES3Reader
 {
-	List<KeyValuePair<string, object>> properties;
+	internal List<KeyValuePair<string, object>> properties = new List<KeyValuePair<string, object>>();
 	int index;
-
-	public ES3Reader(List<KeyValuePair<string, object>> properties)
-	{
-		this.properties = properties;
-	}
 
 	public IEnumerable<string> Properties
 	{
@@ -102,7 +94,7 @@ public class ES3Reader
 
 	public T Read<T>(ES3Types.ES3Type type)
 	{
-		return (T)type.Convert(properties[index].Value);
+		return (T)properties[index].Value;
 	}
 
 	public void Skip()
@@ -114,16 +106,8 @@ namespace ES3Types
 {
 	public abstract class ES3Type
 	{
-		public Type type;
-
 		protected ES3Type(Type type)
 		{
-			this.type = type;
-		}
-
-		internal virtual object Convert(object value)
-		{
-			return value;
 		}
 	}
 
@@ -133,11 +117,6 @@ namespace ES3Types
 
 		public ES3Type_int() : base(typeof(int))
 		{
-		}
-
-		internal override object Convert(object value)
-		{
-			return System.Convert.ToInt32(value);
 		}
 	}
 
@@ -150,26 +129,12 @@ namespace ES3Types
 		protected abstract void WriteObject(object obj, ES3Writer writer);
 		protected abstract void ReadObject<T>(ES3Reader reader, object obj);
 		protected abstract object ReadObject<T>(ES3Reader reader);
-
-		public void Write(object obj, ES3Writer writer)
-		{
-			WriteObject(obj, writer);
-		}
-
-		public object Read<T>(ES3Reader reader)
-		{
-			return ReadObject<T>(reader);
-		}
 	}
 
-	// An array of elementType values.
 	public class ES3ArrayType : ES3Type
 	{
-		public ES3Type elementType;
-
 		public ES3ArrayType(Type type, ES3Type elementType) : base(type)
 		{
-			this.elementType = elementType;
 		}
 	}
 }

@@ -10,12 +10,10 @@ namespace Facebook.Unity
 
 	public interface ILoginResult
 	{
-		string Error { get; }
 	}
 
 	class LoginResult : ILoginResult
 	{
-		public string Error { get; set; }
 	}
 
 	public class AccessToken
@@ -34,39 +32,24 @@ namespace Facebook.Unity
 			get { return AccessToken.CurrentAccessToken != null; }
 		}
 
-		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
+		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
 		{
 			IsInitialized = true;
-			if (onInitComplete != null)
-			{
-				onInitComplete();
-			}
+			onInitComplete();
 		}
 
 		public static void ActivateApp()
 		{
 		}
 
-		public static void LogAppEvent(string logEvent, float? valueToSum = null)
+		public static void LogAppEvent(string logEvent, float? valueToSum)
 		{
 		}
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			LoginResult result = new LoginResult();
-			if (string.IsNullOrEmpty(UnityHost.PlayerId))
-			{
-				AccessToken.CurrentAccessToken = null;
-				result.Error = "No player to sign in";
-			}
-			else
-			{
-				AccessToken.CurrentAccessToken = new AccessToken { UserId = UnityHost.PlayerId };
-			}
-			if (callback != null)
-			{
-				callback(result);
-			}
+			AccessToken.CurrentAccessToken = string.IsNullOrEmpty(UnityHost.PlayerId) ? null : new AccessToken { UserId = UnityHost.PlayerId };
+			callback(new LoginResult());
 		}
 	}
 }

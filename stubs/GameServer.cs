@@ -31,18 +31,16 @@ public static class GameServer
 		HttpListener l = listener;
 		Task.Run(async () =>
 		{
-			while (l.IsListening)
+			try
 			{
-				HttpListenerContext c;
-				try
+				while (true)
 				{
-					c = await l.GetContextAsync();
+					Answer(await l.GetContextAsync());
 				}
-				catch (Exception)
-				{
-					return;
-				}
-				Answer(c);
+			}
+			catch (Exception)
+			{
+				// Stop closed the listener.
 			}
 		});
 	}

@@ -52,18 +52,13 @@ namespace GoogleMobileAds.Api
 		bool loaded;
 
 		public event EventHandler<EventArgs> OnAdLoaded;
-#pragma warning disable CS0067 // loading never fails
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-#pragma warning restore CS0067
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad { add { } remove { } } // loading never fails
 		public event EventHandler<Reward> OnAdRewarded;
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
 			loaded = true;
-			if (OnAdLoaded != null)
-			{
-				OnAdLoaded(this, EventArgs.Empty);
-			}
+			OnAdLoaded?.Invoke(this, EventArgs.Empty);
 		}
 
 		public bool IsLoaded()
@@ -79,21 +74,16 @@ namespace GoogleMobileAds.Api
 				return;
 			}
 			loaded = false;
-			if (OnAdRewarded != null)
-			{
-				OnAdRewarded(this, new Reward());
-			}
+			OnAdRewarded?.Invoke(this, new Reward());
 		}
 	}
 
 	public class InterstitialAd
 	{
-		public string adUnitId;
 		bool loaded;
 
 		public InterstitialAd(string adUnitId)
 		{
-			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request)

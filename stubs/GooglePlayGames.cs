@@ -21,22 +21,16 @@ namespace GooglePlayGames
 	{
 		public static bool DebugLogEnabled;
 
-		public static PlayGamesPlatform Instance;
-
-		public PlayGamesClientConfiguration configuration;
+		static PlayGamesPlatform instance;
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
-			Instance = new PlayGamesPlatform { configuration = configuration };
+			instance = new PlayGamesPlatform();
 		}
 
 		public static PlayGamesPlatform Activate()
 		{
-			if (Instance == null)
-			{
-				Instance = new PlayGamesPlatform();
-			}
-			return Instance;
+			return instance ??= new PlayGamesPlatform();
 		}
 	}
 }

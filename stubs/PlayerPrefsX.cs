@@ -7,7 +7,7 @@ public static class PlayerPrefsX
 {
 	static string[] Split(string key)
 	{
-		string s = PlayerPrefs.GetString(key, "");
+		string s = PlayerPrefs.GetString(key);
 		return s == "" ? new string[0] : s.Split(',');
 	}
 
@@ -23,14 +23,7 @@ public static class PlayerPrefsX
 
 	public static void SetVector4Array(string key, Vector4[] value)
 	{
-		string[] s = new string[value.Length * 4];
-		for (int i = 0; i < value.Length; i++)
-		{
-			s[i * 4] = value[i].x.ToString("R", CultureInfo.InvariantCulture);
-			s[i * 4 + 1] = value[i].y.ToString("R", CultureInfo.InvariantCulture);
-			s[i * 4 + 2] = value[i].z.ToString("R", CultureInfo.InvariantCulture);
-			s[i * 4 + 3] = value[i].w.ToString("R", CultureInfo.InvariantCulture);
-		}
+		string[] s = Array.ConvertAll(value, v => string.Join(",", Array.ConvertAll(new[] { v.x, v.y, v.z, v.w }, f => f.ToString("R", CultureInfo.InvariantCulture))));
 		PlayerPrefs.SetString(key, string.Join(",", s));
 	}
 

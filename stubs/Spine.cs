@@ -116,14 +116,7 @@ namespace Spine.Unity
 
 		public Spine.AnimationState state
 		{
-			get
-			{
-				if (_state == null)
-				{
-					_state = new Spine.AnimationState();
-				}
-				return _state;
-			}
+			get { return _state ??= new Spine.AnimationState(); }
 		}
 
 		// Set on a prefab, it plays from Start; set later, it plays at once.

@@ -7,9 +7,6 @@ public class UniRate : MonoBehaviour
 
 	public event OnUserAttemptToRateDelegate OnUserAttemptToRate;
 
-	// Times the prompt was shown; the player answers it by rating (RateIfNetworkAvailable).
-	public int promptCount;
-
 	static UniRate instance;
 
 	public static UniRate Instance
@@ -26,16 +23,14 @@ public class UniRate : MonoBehaviour
 		}
 	}
 
+	// The prompt shows as a line on the console; the player answers it by rating (RateIfNetworkAvailable).
 	public void PromptIfNetworkAvailable()
 	{
-		promptCount++;
+		Debug.Log("UniRate: would you rate this game?");
 	}
 
 	public void RateIfNetworkAvailable()
 	{
-		if (OnUserAttemptToRate != null)
-		{
-			OnUserAttemptToRate();
-		}
+		OnUserAttemptToRate?.Invoke();
 	}
 }

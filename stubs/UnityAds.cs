@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.Monetization
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Finished }
 
 	public class PlacementContent
 	{

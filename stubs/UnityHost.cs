@@ -51,22 +51,14 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> all = new List<Component>();
         internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
+        internal static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+        static readonly List<Object> doomed = new List<Object>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static int prefabDepth, building, frameCount;
         internal static string sceneName = "";
-        internal static int sceneIndex = -1;
         static bool inFrame;
         static int pendingScene = -1;
-
-        internal class Invocation
-        {
-            internal MonoBehaviour owner;
-            internal string method;
-            internal float at;
-        }
 
         internal static bool Alive(Component c) => !c.m_Destroyed && c.gameObject.activeInHierarchy;
 
@@ -110,7 +102,7 @@ namespace UnityEngine
                 m.m_Awoken = true;
                 Call(m, "Awake");
             }
-            bool want = on && m.enabled && !m.m_Destroyed;
+            bool want = on && m.enabled;
             if (want && !m.m_Live) { m.m_Live = true; Call(m, "OnEnable"); }
             else if (!want && m.m_Live) { m.m_Live = false; Call(m, "OnDisable"); }
         }
@@ -122,26 +114,20 @@ namespace UnityEngine
             foreach (var t in go.transform.children.ToArray()) Refresh(t.gameObject);
         }
 
-        static void RefreshAll()
-        {
-            foreach (var c in all.ToArray()) if (c is MonoBehaviour m) Life(m);
-        }
-
-        // SendMessage: every script on the object with a method of that name (0 or 1 parameter), private ones too.
-        internal static void Send(GameObject go, string name, object arg, bool hasArg, bool requireReceiver = true)
+        // SendMessage: every script on the object with a method of that name (1 or 0 parameters), private ones too.
+        internal static void Send(GameObject go, string name, object arg, bool requireReceiver = true)
         {
             if (!go.activeInHierarchy) return;
             bool found = false;
             foreach (var c in go.comps.ToArray())
             {
                 if (!(c is MonoBehaviour m) || m.m_Destroyed) continue;
-                var mi = (hasArg ? Find(m.GetType(), name, 1) : null) ?? Find(m.GetType(), name, 0) ?? Find(m.GetType(), name, 1);
+                var mi = Find(m.GetType(), name, 1) ?? Find(m.GetType(), name, 0);
                 if (mi == null) continue;
                 found = true;
                 var ps = mi.GetParameters();
                 if (ps.Length == 0) Invoke(m, mi, null);
-                else if (arg == null || ps[0].ParameterType.IsInstanceOfType(arg))
-                    Invoke(m, mi, new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
+                else if (ps[0].ParameterType.IsInstanceOfType(arg)) Invoke(m, mi, new[] { arg });
                 else Debug.LogError($"SendMessage {name}: {arg.GetType().Name} does not fit {mi}");
             }
             if (!found && requireReceiver) Debug.LogError($"SendMessage {name} has no receiver on {go.name}");
@@ -161,7 +147,6 @@ namespace UnityEngine
         internal static void Frame(float seconds)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
@@ -175,20 +160,15 @@ namespace UnityEngine
                     if (all[i] is MonoBehaviour m && m.m_Live && m.m_Started && !m.m_Destroyed) Call(m, "Update");
                 foreach (var inv in invokes.ToArray())
                 {
-                    if (inv.owner.m_Destroyed) invokes.Remove(inv);
-                    else if (Time.time >= inv.at)
-                    {
-                        invokes.Remove(inv);
-                        if (Find(inv.owner.GetType(), inv.method, 0) is MethodInfo mi) Invoke(inv.owner, mi, null);
-                    }
+                    if (Time.time < inv.at) continue;
+                    invokes.Remove(inv);
+                    if (Find(inv.owner.GetType(), inv.method, 0) is MethodInfo mi) Invoke(inv.owner, mi, null);
                 }
                 foreach (var co in coroutines.ToArray())
                 {
                     if (co.done || co.frame == frameCount) continue;
                     if (co.owner.m_Destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
-                    if (co.wait is WaitForSeconds && Time.time < co.wakeAt) continue;
-                    if (co.wait is Coroutine c && !c.done) continue;
-                    Step(co);
+                    if (Time.time >= co.wakeAt) Step(co);
                 }
                 coroutines.RemoveAll(c => c.done);
             }
@@ -208,9 +188,9 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            var due = doomed.FindAll(d => d.at <= Time.time);
-            doomed.RemoveAll(d => d.at <= Time.time);
-            foreach (var d in due) DestroyNow(d.obj);
+            var due = doomed.ToArray();
+            doomed.Clear();
+            foreach (var d in due) DestroyNow(d);
             Purge();
             if (pendingScene >= 0)
             {
@@ -224,40 +204,26 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, frame = frameCount };
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = owner, routine = routine };
             Step(co);
             if (!co.done) coroutines.Add(co);
             return co;
         }
 
-        // Runs the routine to its next yield: null and anything else wait a frame, WaitForSeconds scaled time,
-        // a Coroutine its end, an IEnumerator runs nested.
+        // Runs the routine to its next yield: WaitForSeconds waits scaled time, anything else (a WWW) a frame.
         static void Step(Coroutine co)
         {
-            while (co.stack.Count > 0)
-            {
-                var e = co.stack.Peek();
-                bool more;
-                try { more = e.MoveNext(); }
-                catch (Exception ex) { Debug.LogError(ex); co.done = true; return; }
-                if (!more) { co.stack.Pop(); continue; }
-                object y = e.Current;
-                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-                co.wait = y;
-                co.frame = frameCount;
-                if (y is WaitForSeconds w) co.wakeAt = Time.time + w.seconds;
-                return;
-            }
-            co.done = true;
+            try { co.done = !co.routine.MoveNext(); }
+            catch (Exception ex) { Debug.LogError(ex); co.done = true; }
+            co.frame = frameCount;
+            co.wakeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
 
         // ---- destroy ----
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
-            if (obj is null) return;
-            doomed.Add((obj, Time.time + t));
+            if (obj is not null) doomed.Add(obj);
         }
 
         static void DestroyNow(Object obj)
@@ -285,8 +251,11 @@ namespace UnityEngine
 
         static void Gone(Component c)
         {
-            if (c is MonoBehaviour m && m.m_Live) { m.m_Live = false; Call(m, "OnDisable"); }
-            if (c is MonoBehaviour d && d.m_Awoken && !d.m_Destroyed) Call(d, "OnDestroy");
+            if (c is MonoBehaviour m)
+            {
+                if (m.m_Live) { m.m_Live = false; Call(m, "OnDisable"); }
+                if (m.m_Awoken && !m.m_Destroyed) Call(m, "OnDestroy");
+            }
             c.m_Destroyed = true;
         }
 
@@ -299,9 +268,10 @@ namespace UnityEngine
 
         // ---- scenes ----
 
-        internal static void LoadScene(int index, string label)
+        internal static void LoadScene(string name)
         {
-            if (index < 0 || index >= scenes.Count) { Debug.LogError("Scene '" + label + "' is not registered"); return; }
+            int index = scenes.FindIndex(s => s.Key == name);
+            if (index < 0) { Debug.LogError("Scene '" + name + "' is not registered"); return; }
             if (inFrame) pendingScene = index;
             else Load(index);
         }
@@ -313,12 +283,11 @@ namespace UnityEngine
                 if (!g.m_Destroyed && !g.keep && g.transform.parent == null) Kill(g);
             Purge();
             sceneName = scenes[index].Key;
-            sceneIndex = index;
             Time.timeSinceLevelLoad = 0;
             building++;
             try { scenes[index].Value(); }
             finally { building--; }
-            RefreshAll();
+            foreach (var c in all.ToArray()) if (c is MonoBehaviour m) Life(m);
             Broadcast("OnLevelWasLoaded", index, true);
         }
 
@@ -331,11 +300,10 @@ namespace UnityEngine
             coroutines.Clear();
             doomed.Clear();
             Physics2D.Clear();
-            Input.Clear();
+            PlayerPrefs.prefs = null;
             pendingScene = -1;
             sceneName = "";
-            sceneIndex = -1;
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.timeSinceLevelLoad = 0;
+            Time.time = Time.deltaTime = Time.timeSinceLevelLoad = 0;
             Time.timeScale = 1f;
         }
 

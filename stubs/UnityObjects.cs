@@ -21,7 +21,7 @@ namespace UnityEngine
         public override int GetHashCode() => instanceId;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -56,7 +56,6 @@ namespace UnityEngine
         internal readonly List<Component> comps = new List<Component>();
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -67,7 +66,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value)
         {
@@ -106,15 +104,9 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string methodName) => Engine.Send(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
+        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value);
 
         // Active, live objects only, as in Unity.
-        public static GameObject Find(string name)
-        {
-            foreach (var g in Engine.objects) if (!g.m_Destroyed && g.activeInHierarchy && g.name == name) return g;
-            return null;
-        }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var g in Engine.objects) if (!g.m_Destroyed && g.activeInHierarchy && g.tag == tag) return g;
@@ -130,8 +122,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
 
     // Position adds up the parents' positions; rotation and scale stay local.
@@ -149,7 +139,6 @@ namespace UnityEngine
             set => localPosition = _parent == null ? value : value - _parent.position;
         }
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
-        public Vector3 eulerAngles { get => localRotation.Angles(); set => localRotation = Quaternion.Euler(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -187,7 +176,7 @@ namespace UnityEngine
     {
         internal bool m_Awoken, m_Live, m_Started;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time });
+        public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
         public static void print(object message) => Debug.Log(message);
     }
@@ -203,37 +192,28 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    // Plays nothing; keeps the state that scripts read.
+    // Plays nothing: there is no sound.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool mute;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = clip != null;
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal object wait;
+        internal IEnumerator routine;
         internal float wakeAt;
         internal int frame;
         internal bool done;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute() { }
-        public SpaceAttribute(float height) { }
-    }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { }
 }

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        [SerializeField] internal bool m_Enabled = true;
-        public bool enabled { get => m_Enabled; set => m_Enabled = value; }
+        public bool enabled = true;
     }
 
     public class BoxCollider : Collider
@@ -16,9 +15,9 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
-        internal virtual void Box(out Vector2 centre, out Vector2 half) { centre = transform.position; half = Vector2.zero; }
+        internal abstract void Box(out Vector2 centre, out Vector2 half);
     }
 
     public class BoxCollider2D : Collider2D
@@ -46,14 +45,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
     }
 
@@ -79,7 +76,7 @@ namespace UnityEngine
                 float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
                 float[] lo = { centre.x - half.x, centre.y - half.y, centre.z - half.z }, hi = { centre.x + half.x, centre.y + half.y, centre.z + half.z };
                 if (Slab(o, d, lo, hi, maxDistance, out float t))
-                    hits.Add(new RaycastHit { collider = b, distance = t, point = ray.origin + ray.direction * t });
+                    hits.Add(new RaycastHit { collider = b, distance = t });
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits.ToArray();
@@ -124,7 +121,7 @@ namespace UnityEngine
                 half += size / 2;
                 if (Physics.Slab(new[] { origin.x, origin.y }, new[] { dir.x, dir.y }, new[] { centre.x - half.x, centre.y - half.y },
                         new[] { centre.x + half.x, centre.y + half.y }, distance, out float t) && t < best.distance)
-                    best = new RaycastHit2D { collider = c, distance = t, point = origin + dir * t };
+                    best = new RaycastHit2D { collider = c, distance = t };
             }
             return best.collider != null ? best : default;
         }
@@ -166,10 +163,11 @@ namespace UnityEngine
                 }
             touching = now;
             foreach (var (a, b) in enters)
-            {
-                if (a && b) Engine.Send(a.gameObject, "OnTriggerEnter2D", b, true, false);
-                if (a && b) Engine.Send(b.gameObject, "OnTriggerEnter2D", a, true, false);
-            }
+                if (a && b)
+                {
+                    Engine.Send(a.gameObject, "OnTriggerEnter2D", b, false);
+                    Engine.Send(b.gameObject, "OnTriggerEnter2D", a, false);
+                }
         }
 
         internal static void Clear() => touching.Clear();

@@ -18,12 +18,11 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Moved }
 
     public struct Touch
     {
@@ -31,22 +30,14 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    // Nothing is pressed or touched unless the host sets it.
+    // The host plays by taps (SendMessage): no touch, no button, the mouse at the origin.
     public static class Input
     {
-        static readonly bool[] buttons = new bool[3];
-        public static Vector3 mousePosition { get; set; }
-        public static Touch[] touches { get; set; } = new Touch[0];
+        static readonly Touch[] touches = new Touch[0];
+        public static Vector3 mousePosition => Vector3.zero;
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
-        public static bool GetMouseButton(int button) => buttons[button];
-        public static void SetMouseButton(int button, bool down) => buttons[button] = down;
-        internal static void Clear()
-        {
-            mousePosition = Vector3.zero;
-            touches = new Touch[0];
-            Array.Clear(buttons);
-        }
+        public static bool GetMouseButton(int button) => false;
     }
 
     // Orthographic: the screen's height spans 2 * orthographicSize world units, centred on the camera.
@@ -75,27 +66,14 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward);
     }
 
-    // Kept in <persistentDataPath>/PlayerPrefs.json, written on every change.
+    // Kept in <persistentDataPath>/PlayerPrefs.json, written on every change, read again after UnityHost.Reset.
     public static class PlayerPrefs
     {
-        static Dictionary<string, string> prefs;
-        static string loadedFrom;
+        internal static Dictionary<string, string> prefs;
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-        static Dictionary<string, string> Prefs
-        {
-            get
-            {
-                if (prefs == null || loadedFrom != FilePath)
-                {
-                    loadedFrom = FilePath;
-                    prefs = File.Exists(loadedFrom)
-                        ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(loadedFrom))
-                        : new Dictionary<string, string>();
-                }
-                return prefs;
-            }
-        }
+        static Dictionary<string, string> Prefs => prefs ??= File.Exists(FilePath)
+            ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
 
         static void Set(string key, string value)
         {
@@ -105,14 +83,10 @@ namespace UnityEngine
         static string Get(string key, char type) => Prefs.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
 
         public static void SetInt(string key, int value) => Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s:" + value);
-        public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, 'f') is string v ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
+        public static int GetInt(string key) => Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : 0;
+        public static string GetString(string key) => Get(key, 's') ?? "";
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
@@ -207,23 +181,18 @@ namespace UnityEngine
             if (t.IsPrimitive) return j.TryGetInt64(out long l) ? Convert.ChangeType(l, t) : Convert.ChangeType(j.GetDouble(), t);
             if (ElementType(t) is Type e)
             {
-                var items = new List<object>();
-                if (j.ValueKind == JsonValueKind.Array) foreach (var x in j.EnumerateArray()) items.Add(ReadValue(x, e, depth));
-                if (t.IsArray)
-                {
-                    var a = Array.CreateInstance(e, items.Count);
-                    for (int i = 0; i < a.Length; i++) a.SetValue(items[i], i);
-                    return a;
-                }
-                var list = (IList)Activator.CreateInstance(t);
-                foreach (var x in items) list.Add(x);
-                return list;
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(e));
+                if (j.ValueKind == JsonValueKind.Array) foreach (var x in j.EnumerateArray()) list.Add(ReadValue(x, e, depth));
+                if (!t.IsArray) return list;
+                var a = Array.CreateInstance(e, list.Count);
+                list.CopyTo(a, 0);
+                return a;
             }
             return ReadObject(j, t, depth + 1);
         }
     }
 
-    // Assets the host registers by path; otherwise a TextAsset from the Resources folder beside the game.
+    // Assets the host registers by path; otherwise a TextAsset from the game's data (.csv files in the Resources folder beside it).
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
@@ -231,12 +200,8 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             if (assets.TryGetValue(path, out Object a)) return a;
-            foreach (var ext in new[] { ".txt", ".json", ".csv", ".bytes" })
-            {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-                if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-            }
-            return null;
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".csv");
+            return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } : null;
         }
 
         public static T Load<T>(string path) where T : Object => Load(path) as T;
@@ -304,13 +269,10 @@ namespace UnityEngine
         class LocalUser : ILocalUser
         {
             public string id { get; private set; } = "";
-            public string userName => id;
-            public bool authenticated { get; private set; }
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = !string.IsNullOrEmpty(UnityHost.PlayerId);
-                id = authenticated ? UnityHost.PlayerId : "";
-                callback(authenticated);
+                id = UnityHost.PlayerId ?? "";
+                callback(id != "");
             }
         }
     }
@@ -321,8 +283,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         string id { get; }
-        string userName { get; }
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }
@@ -332,13 +292,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() => new Scene { name = Engine.sceneName, buildIndex = Engine.sceneIndex };
-        public static void LoadScene(string sceneName) => Engine.LoadScene(Engine.scenes.FindIndex(s => s.Key == sceneName), sceneName);
-        public static void LoadScene(int sceneBuildIndex) => Engine.LoadScene(sceneBuildIndex, sceneBuildIndex.ToString());
+        public static Scene GetActiveScene() => new Scene { name = Engine.sceneName };
+        public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName);
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
+using UnityEngine;
 using Xunit;
 
 public class AdsTests : GameTest
@@ -7,66 +8,60 @@ public class AdsTests : GameTest
     [Fact]
     public void GiftVideoGrants35DiamondsOrTwoSoulStones()
     {
-        Load("Menu");
-        GameManager.Tutorial = 10;
         GameManager.levelHero[4] = 1;
-        Load("SelectMap");
+        Map();
+        Assert.True(Shown("btnGift"));
         var seen = new HashSet<bool>();
         for (int i = 0; i < 10 && seen.Count < 2; i++)
         {
             Tap("SelectMap", "OnclickGiftVideo");
             SystemGiftController gift = Find<SystemGiftController>();
-            bool diamond = gift.bonusDiamond.activeSelf;
+            bool diamond = Shown(gift.bonusDiamond);
             int d = GameManager.totalDiamond, h = SystemGiftController.typeSoul, s = GameManager.soulStone[h];
             Assert.Contains(h, new[] { 0, 4 });
             Tap("GiftVideo", "OnclickWatch");
-            UnityEngine.UnityHost.Run(1f);
+            UnityHost.Run(1f);
             Assert.Equal(diamond ? d + 35 : d, GameManager.totalDiamond);
             Assert.Equal(diamond ? s : s + 2, GameManager.soulStone[h]);
             Assert.Equal("The Gift has been received successfully!", Text("message"));
             seen.Add(diamond);
         }
         Assert.Equal(2, seen.Count);
-        Assert.False(Find<SelectMapController>().Gift.activeSelf);
-    }
-
-    static UIGamePlayController Battle()
-    {
-        Load("Menu");
-        GameManager.Tutorial = 10;
-        Load("GamePlay");
-        return Find<UIGamePlayController>();
+        Assert.False(Shown(Find<SelectMapController>().Gift));
     }
 
     [Fact]
     public void AWinsVideoDoublesTheStagesCoins()
     {
-        UIGamePlayController ui = Battle();
+        UIGamePlayController ui = Battle(0);
         GameManager.coinInStage = 120;
         ui.WinStage();
-        UnityEngine.UnityHost.Run(3.5f);
+        UnityHost.Run(3.5f);
         Assert.Equal("120", Text("coin"));
         int coins = GameManager.totalCoin;
         Tap("systemWin", "OnClickDoubleGold");
         Assert.Equal(coins + 120, GameManager.totalCoin);
-        Assert.False(Find("systemWin").GetComponent<SystemWinController>().btnWatchDouble.activeSelf);
-        UnityEngine.UnityHost.Run(3f);
+        Assert.False(Shown(Find<SystemWinController>().btnWatchDouble));
+        UnityHost.Run(3f);
         Assert.Equal("240", Text("coin"));
     }
 
     [Fact]
     public void InterstitialShowsAfterEverySecondWinFromStage5UnlessTheRatingPromptDoes()
     {
-        UIGamePlayController ui = Battle();
+        UIGamePlayController ui = Battle(0);
         var shown = new List<string>();
         for (int w = 1; w <= 6; w++)
         {
             InterstitialAd ad = AdsVideoController.interstitial;
-            int prompts = UniRate.Instance.promptCount;
+            System.IO.TextWriter stdout = System.Console.Out;
+            System.IO.StringWriter console = new System.IO.StringWriter();
+            System.Console.SetOut(console);
             ui.WinStage();
-            UnityEngine.UnityHost.Run(3.5f);
+            UnityHost.Run(3.5f);
+            System.Console.SetOut(stdout);
             Assert.Equal(w, GameManager.key_stage);
-            shown.Add(!ad.IsLoaded() ? "ad" : UniRate.Instance.promptCount > prompts ? "rate" : "-");
+            shown.Add(!ad.IsLoaded() ? "ad" : console.ToString().Contains("UniRate") ? "rate" : "-");
         }
         Assert.Equal(new[] { "-", "-", "-", "-", "rate", "ad" }, shown);
     }

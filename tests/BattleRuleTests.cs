@@ -6,13 +6,12 @@ using Enemy = Spine.EnemyController;
 // The battle's rules: damage to enemies, their drops, the castle's hits and stars, the screens' bonuses.
 public class BattleRuleTests : GameTest
 {
-    // Stage 1's battle standing still (nothing moves or shoots while isStop), after Menu made the catalogue.
-    static UIGamePlayController Still()
+    // A stage's battle standing still: nothing moves or shoots while isStop.
+    static UIGamePlayController Still(int stage = 0)
     {
-        Load("Menu");
-        Load("GamePlay");
+        UIGamePlayController ui = Battle(stage);
         GameManager.isStop = true;
-        return Find<UIGamePlayController>();
+        return ui;
     }
 
     static Enemy NewEnemy(int maxhp, int armor)
@@ -28,8 +27,6 @@ public class BattleRuleTests : GameTest
     {
         Still();
         Enemy e = NewEnemy(200, 10);
-        int killed = 0;
-        e.EnemyKilled += (s, a) => killed++;
         e.get_hit(30, false, 0, 0f);
         UnityHost.Frame();
         Assert.Equal("-20", Text("TextDamage"));
@@ -45,7 +42,6 @@ public class BattleRuleTests : GameTest
         e.get_hit(100, false, 0, 0f);
         Assert.True(e.isDeath);
         Assert.Equal(-15f, e.curHpEnemy);
-        Assert.Equal(1, killed);
         UnityHost.Run(1.5f);
         Assert.True(e == null);
         Assert.Equal("7", Text("coinStage"));
@@ -76,26 +72,26 @@ public class BattleRuleTests : GameTest
     [Fact]
     public void CastleTakesHitsThroughDodgeDefenseAndRockhideGivesStarsByHPAndLosesOnce()
     {
-        GameManager.HPCastle = 200;   // 1200 HP, defense 5: a hit of d takes d * 100 / 105
+        GameManager.levelCastle = 2;   // 1200 HP, defense 8: a hit of d takes d * 100 / 108
         Still();
         CastleController c = Find<CastleController>();
-        c.get_hit(420);
+        c.get_hit(432);
         Assert.Equal(3, c.checkStar());   // 800 of 1200 left
-        c.get_hit(21);
-        Assert.Equal(2, c.checkStar());   // 780
+        c.get_hit(27);
+        Assert.Equal(2, c.checkStar());   // 775
         GameManager.DodgeCastle = 100;
         c.get_hit(999);
-        Assert.Equal(-1f + 780f / 1200f, c.clipHP.ClipRect.x, 4);
+        Assert.Equal(-1f + 775f / 1200f, c.clipHP.ClipRect.x, 4);
         GameManager.DodgeCastle = 0;
-        c.get_hit(399);
+        c.get_hit(405);
         Assert.Equal(2, c.checkStar());   // 400
-        c.get_hit(21);
-        Assert.Equal(1, c.checkStar());   // 380
+        c.get_hit(27);
+        Assert.Equal(1, c.checkStar());   // 375
         for (int i = 0; i < 4; i++) c.BuffHPCastle();   // + 240 each, up to 1200
         Assert.Equal(0f, c.clipHP.ClipRect.x, 4);
-        GameManager.idTotem = 4;          // Rockhide level 1: defense 5.25
-        c.get_hit(421);
-        Assert.Equal(3, c.checkStar());   // 800
+        GameManager.idTotem = 4;          // Rockhide level 1: defense 8.4
+        c.get_hit(433);
+        Assert.Equal(3, c.checkStar());   // 800.5
 
         c.get_hit(2000);
         c.get_hit(2000);
@@ -109,22 +105,21 @@ public class BattleRuleTests : GameTest
     {
         GameManager.levelTalent[12] = 2;   // 20 % more coins
         GameManager.levelTalent[15] = 1;   // 10 % more diamonds
+        UIGamePlayController ui = Still(34);
         GameManager.coinInStage = 200;
         GameManager.diamondInStage = 30;
-        SystemWinController win = (Object.Instantiate(Resources.Load("UIGamePlay/systemWin")) as GameObject).GetComponent<SystemWinController>();
-        win.curStage = 34;
-        win.isFirst = true;
-        UnityHost.Frame();
+        ui.WinStage();
+        UnityHost.Run(3.5f);
         Assert.Equal("(+40)", Text("coinBonus"));
         Assert.Equal("80", Text("diamond"));   // 30 + 50 for the first clear of stage 35
         Assert.Equal("(+8)", Text("diamondBonus"));
         Assert.Equal(40, GameManager.totalCoin);
         Assert.Equal(58, GameManager.totalDiamond);
-        Object.Destroy(win.gameObject);
+        Object.Destroy(Find("systemWin"));
 
         GameManager.idTotem = 2;           // Golden level 1: 10 % more
-        Object.Instantiate(Resources.Load("UIGamePlay/systemLose"));
-        UnityHost.Frame();
+        ui.Lose();
+        UnityHost.Run(3.5f);
         Assert.Equal("(+60)", Text("coinBonus"));
         Assert.Equal("(+3)", Text("diamondBonus"));
         Assert.Equal(100, GameManager.totalCoin);

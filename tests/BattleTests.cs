@@ -1,30 +1,10 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // Jobs 7 (battle) and 8 (goblin mine, dragon stage), past the tutorial.
 public class BattleTests : GameTest
 {
-    public BattleTests() { GameManager.Tutorial = 10; }
-
-    static string Scene => SceneManager.GetActiveScene().name;
-
-    // Menu first (it makes the bags that loading reads), then that stage through the loading screen.
-    static void Battle(int stage)
-    {
-        Load("Menu");
-        GameManager.stage = stage;
-        Load("LoadingGamePlay", 3f);
-    }
-
-    static void ToMap()
-    {
-        Load("Menu");
-        Tap("Menu", "OnclickStart");
-        UnityHost.Run(2.5f);
-    }
-
     // Battle time in coarse frames until the win or lose screen shows, then a little more.
     static void Fight(float seconds)
     {
@@ -35,7 +15,10 @@ public class BattleTests : GameTest
     [Fact]
     public void Stage1WithHero0RunsToTheWinScreen()
     {
-        ToMap();
+        GameManager.Tutorial = 10;
+        Load("Menu");
+        Tap("Menu", "OnclickStart");
+        UnityHost.Run(2.5f);
         Tap("Stage1", "OnclickMyseft");
         Tap("Battle", "OnclickStart");
         UnityHost.Run(3f);
@@ -98,21 +81,21 @@ public class BattleTests : GameTest
         // 180 + 220 + 180 of the 660 MP; hero 3's skill costs 240.
         for (int i = 0; i < 3; i++) Tap("UIGamePlay", "OnclickSkillHeroes", i);
         Assert.Equal(-1f + 80f / 660f, ui.clipMP.ClipRect.x, 4);
-        Assert.True(ui.heroCards[0].Layermask.activeSelf);
+        Assert.True(Shown(ui.heroCards[0].Layermask));
         Assert.False(ui.heroCards[0].collider.enabled);
         Assert.Equal(3, GameManager.progressMission[3]);
 
         ui.checkUseSkill(3);
         Assert.Equal(0f, ui.clipMP.color.g);
         Assert.Equal(-1f + 80f / 660f, ui.clipMP.ClipRect.x, 4);
-        Assert.False(ui.heroCards[3].Layermask.activeSelf);
+        Assert.False(Shown(ui.heroCards[3].Layermask));
         UnityHost.Run(0.5f);
         Assert.Equal(1f, ui.clipMP.color.g);
 
         // Hero 0 cools down in 18 s; meanwhile the kills' MP drops fill the bar.
         UnityHost.Run(19f, 0.1f);
         Assert.True(ui.heroCards[0].collider.enabled);
-        Assert.False(ui.heroCards[0].Layermask.activeSelf);
+        Assert.False(Shown(ui.heroCards[0].Layermask));
         Assert.True(ui.clipMP.ClipRect.x > -1f + 80f / 660f);
     }
 
@@ -152,10 +135,9 @@ public class BattleTests : GameTest
     [Fact]
     public void GoblinMineAndADragonStageAreWon()
     {
-        GameManager.key_stage = 30;
         GameManager.levelCastle = 20;
         GameManager.levelHero[0] = 20;
-        ToMap();
+        Map(30);
         Tap("SelectMap", "OnclickGoblinMine");
         UnityHost.Run(3f);
         Assert.Equal(120, GameManager.stage);

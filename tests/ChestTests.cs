@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class ChestTests : MapTest
+public class ChestTests : GameTest
 {
     // What the showing rewards of a type (0 coins, 1 diamonds) gave.
     static int Given(int type) => Object.FindObjectsOfType<ItemBonus>().Where(b => b.type == type).Sum(b => int.Parse(b.textMesh.text));
@@ -12,7 +12,6 @@ public class ChestTests : MapTest
     public void ChestDrawsOneOrTenRewardsAndDrawsAgain()
     {
         Map(3);
-        GameManager.Tutorial = 10;
         GameManager.totalDiamond = 2000;
         Tap("SelectMap", "OnclickBtnLower", 5);
         Tap("Chests", "OnclickOpen", 0);
@@ -46,12 +45,11 @@ public class ChestTests : MapTest
     public void ChestNeedsDiamondsAndGivesSoulStonesForAnOwnedHero()
     {
         Map(3);
-        GameManager.Tutorial = 10;
         GameManager.levelHero[7] = 1;
         GameManager.totalDiamond = 200;
         Tap("SelectMap", "OnclickBtnLower", 5);
         Tap("Chests", "OnclickOpen", 1);
-        Assert.Equal("Not enough diamonds!", Notice());
+        Assert.Equal("Not enough diamonds!", Text("Notice"));
         Assert.False(Shown("BonusChest"));
         Assert.Equal(200, GameManager.totalDiamond);
 
@@ -60,7 +58,7 @@ public class ChestTests : MapTest
         Assert.Equal("Soul Gem x7", Find<ItemBonus>().textMesh.text);
         Assert.Equal(7, GameManager.soulStone[7]);
         Tap("BonusChest", "OnclickBtn");
-        Assert.Equal("Not enough diamonds!", Notice());
+        Assert.Equal("Not enough diamonds!", Text("Notice"));
         Assert.False(Shown("BonusChest"));
         Assert.Equal(20, GameManager.totalDiamond);
     }
@@ -82,7 +80,7 @@ public class ChestTests : MapTest
         Assert.Equal(DataController.ItemBags.Select(i => GameManager.nameWeapon[i.TypeOfItem]), got.Select(g => g.textMesh.text));
 
         Tap("GetItem", "OnclickGetItem");
-        Assert.Equal("Not enough diamonds!", Notice());
+        Assert.Equal("Not enough diamonds!", Text("Notice"));
         Assert.Equal(500, GameManager.totalDiamond);
         Assert.Equal(6, DataController.ItemBags.Count);
     }

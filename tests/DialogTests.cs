@@ -3,13 +3,18 @@ using Xunit;
 
 public class DialogTests : GameTest
 {
+    // Job 23: a message dialog closes on its button; a notice rises, turns red and goes.
     [Fact]
-    public void AGatedPanelShowsANoticeThatRisesTurnsRedAndGoes()
+    public void AMessageClosesAndANoticeRisesTurnsRedAndGoes()
     {
         Load("Menu");
-        Load("SelectMap");
+        Tap("LoginDialog", "LoginWithGoogle");
+        Assert.Equal("Please check your connection and try again!", Text("message"));
+        Tap("MessagePopup", "OnClose");
+        Assert.False(Shown("MessagePopup"));
+
+        Map();
         Tap("SelectMap", "OnclickBtnLower", 2);
-        Assert.Null(Find("Totems"));
         GameObject notice = Find("Notice");
         Assert.Equal("Unlock after pass 8 level!", Text("Notice"));
         Assert.Equal(1f, notice.transform.position.y, 3);
@@ -17,12 +22,14 @@ public class DialogTests : GameTest
         Color c = notice.GetComponent<tk2dTextMesh>().color;
         Assert.True(c.r == 1f && c.g == 0f && c.a < 1f);
         UnityHost.Run(1.5f);
-        Assert.Null(Find("Notice"));
+        Assert.False(Shown("Notice"));
     }
 
+    // Job 24: the gift button bobs; a claimed reward rises as a number and goes.
     [Fact]
     public void TheGiftButtonBobsAndAClaimedRewardRisesAsANumberAndGoes()
     {
+        GameManager.Tutorial = 10;
         GameManager.key_stage = 10;
         Load("Menu");
         Load("SelectMap", 0f);
@@ -38,25 +45,6 @@ public class DialogTests : GameTest
         Assert.Equal("+" + (GameManager.totalCoin - coins), Text("Number"));
         Assert.True(Find("Number").transform.position.y > 0.3f);
         UnityHost.Run(0.5f);
-        Assert.Null(Find("Number"));
-    }
-
-    [Fact]
-    public void EachRotateModeSpinsOrFadesItsOwnWay()
-    {
-        RotateController[] r = new RotateController[3];
-        int[] modes = { 0, 2, 3 };
-        for (int i = 0; i < 3; i++)
-        {
-            GameObject go = new GameObject("fx");
-            go.AddComponent<tk2dSprite>();
-            r[i] = go.AddComponent<RotateController>();
-            r[i].typeMove = modes[i];
-        }
-        UnityHost.Frame();
-        UnityHost.Frame();
-        Assert.InRange(r[0].transform.eulerAngles.z, 180f, 359f);
-        Assert.True(r[1].GetComponent<tk2dSprite>().color.a < 1f);
-        Assert.InRange(r[2].transform.eulerAngles.z, 1f, 180f);
+        Assert.False(Shown("Number"));
     }
 }

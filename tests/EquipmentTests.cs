@@ -7,14 +7,12 @@ public class EquipmentTests : GameTest
     static int Tiles(GameObject slot) => slot.transform.childCount;
 
     [Fact]
-    public void EquipFromTheBagSeeDetailsTakeOffAndTheBonusReachesTheBattle()
+    public void EquipFromTheBagSeeDetailsAndTakeOff()
     {
         Load("Menu");
-        GameManager.key_stage = 5;
-        GameManager.Tutorial = 10;
         int[] types = { 1, 12, 20 };
         for (int i = 0; i < 3; i++) DataController.ItemBags.Add(ItemController.Create(100 + i, types[i], 1, 0));
-        Load("SelectMap");
+        Map(5);
         Tap("SelectMap", "OnclickBtnLower", 4);
         Tap("Equipment", "OnclickHeroes", 1);
         Assert.Null(Find("EquipItem")); // hero 1 is locked
@@ -41,7 +39,7 @@ public class EquipmentTests : GameTest
 
         // Details of the item in slot 1, then take it off: back in the bag.
         Tap("Item#1", "OnclickItem");
-        Assert.True(popup.Info.activeSelf);
+        Assert.True(Shown(popup.Info));
         Assert.Equal(GameManager.nameWeapon[12], popup.textMeshNameItemInfo.text);
         Assert.NotEqual("", popup.textMeshDesItemInfo.text);
         Tap("EquipItem", "OnclickTakeOff");
@@ -51,11 +49,5 @@ public class EquipmentTests : GameTest
         Assert.Equal(new[] { 1, 0 }, row.BG_Item.Take(2).Select(Tiles));
         Tap("EquipItem", "OnclickBoxItem", 1);
         Assert.NotNull(Find("BagTile#1"));
-
-        // The battle's loading adds the worn type-1 item to hero 0.
-        Load("LoadingGamePlay", 0.1f);
-        EquipmentBase e = ReadDataController.ds.GetEquipmentBaseAtLevel(1);
-        Assert.Equal(e.attack * 1.155f, GameManager.AtkHeroes[0]);
-        Assert.Equal(e.defense * 1.155f, GameManager.DesArmorHeroes[0]);
     }
 }

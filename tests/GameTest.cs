@@ -1,19 +1,38 @@
 // Each test starts from the game's defaults: a fresh save folder, no objects, the game's statics as at start.
+// A script exception or a failed SendMessage (the host logs them to standard error) fails the test.
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Xunit;
 using Object = UnityEngine.Object;
 
 public abstract class GameTest : IDisposable
 {
+    readonly TextWriter stderr = Console.Error;
+    readonly StringWriter errors = new StringWriter();
+
     protected GameTest()
     {
         UnityHost.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         UnityHost.PlayerId = null;
+        // A free loopback port: the server stand-in answers there only in tests that start it.
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnityHost.ServerBase = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        Console.SetError(errors);
+        Defaults();
+    }
+
+    // The game as just started; a restart keeps the save folder.
+    protected static void Defaults()
+    {
         UnityHost.Reset();
         foreach (Type t in typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
         {
@@ -33,9 +52,14 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        GameServer.Stop();
         UnityHost.Reset();
+        Console.SetError(stderr);
         try { Directory.Delete(UnityHost.DataPath, true); } catch (IOException) { }
+        Assert.Equal("", errors.ToString());
     }
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
 
     protected static void Load(string scene, float seconds = 0.5f)
     {
@@ -43,11 +67,38 @@ public abstract class GameTest : IDisposable
         UnityHost.Run(seconds);
     }
 
-    protected static void Tap(string name, string handler, int index = 0) => Program.Tap(name, handler, index);
+    // The game starts on Menu (it keeps SaveGame); a player past the tutorial goes to the map or a stage.
+    protected static void Map(int stage = 0)
+    {
+        GameManager.Tutorial = 10;
+        GameManager.key_stage = stage;
+        if (Find("SaveGame") == null) Load("Menu");
+        Load("SelectMap");
+    }
+
+    protected static UIGamePlayController Battle(int stage)
+    {
+        GameManager.Tutorial = 10;
+        if (Find("SaveGame") == null) Load("Menu");
+        GameManager.stage = stage;
+        Load("LoadingGamePlay", 3f);
+        return Find<UIGamePlayController>();
+    }
+
+    // The host's tap; the object must be there.
+    protected static void Tap(string name, string handler, int index = 0)
+    {
+        Assert.True(Find(name) != null, "no object " + name);
+        Program.Tap(name, handler, index);
+    }
 
     protected static GameObject Find(string name) => Program.Find(name);
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    protected static bool Shown(string name) => Find(name) != null;
+
+    protected static bool Shown(GameObject go) => Object.FindObjectsOfType<GameObject>().Contains(go);
 
     protected static string Text(string name) => Find(name).GetComponent<tk2dTextMesh>().text;
 }

@@ -1,6 +1,6 @@
 using Xunit;
 
-public class HeroTests : MapTest
+public class HeroTests : GameTest
 {
     static InfoHeroesController Info(int hero)
     {
@@ -46,7 +46,7 @@ public class HeroTests : MapTest
         Tap("UpgradeSkill", "OnclickClose");
 
         Tap("InfoHeroes", "OnclickNext");
-        Assert.True(c.LockHeroes.activeSelf);
+        Assert.True(Shown(c.LockHeroes));
         Assert.Equal("Lv: 1", c.textMeshLevel.text);
         Tap("InfoHeroes", "OnclickBack");
         Tap("InfoHeroes", "OnclickBack");
@@ -58,17 +58,20 @@ public class HeroTests : MapTest
     public void LevelUpAndEvolveKeepTheirLimits()
     {
         GameManager.levelHero[10] = 100;
+        GameManager.levelHero[2] = 1;
         GameManager.levelStarHero[0] = 5;
+        GameManager.levelStarHero[2] = 2;
         GameManager.soulStone[0] = 12;
         GameManager.soulStone[2] = 99;
         InfoHeroesController c = Info(0);
         Tap("InfoHeroes", "OnclickUpgradeLevelHr");
-        Assert.Equal("Upgrade your castle first!", Notice());
+        Assert.Equal("Upgrade your castle first!", Text("Notice"));
         GameManager.levelCastle = 5;
         Tap("InfoHeroes", "OnclickUpgradeLevelHr");
-        Assert.Equal("Not enough coins!", Notice());
+        Assert.Equal("Not enough coins!", Text("Notice"));
         Assert.Equal(1, GameManager.levelHero[0]);
 
+        // At five stars the spare stones turn into diamonds.
         Tap("InfoHeroes", "OnclickEvolve");
         Assert.Equal(120, GameManager.totalDiamond);
         Assert.Equal("0", c.textMeshSoulStone.text);
@@ -76,23 +79,19 @@ public class HeroTests : MapTest
         Tap("InfoHeroes", "OnclickBack");
         Assert.Equal("Max", c.textMeshprice.text);
         Tap("InfoHeroes", "OnclickUpgradeLevelHr");
-        Assert.Equal("Max!", Notice());
+        Assert.Equal("Max!", Text("Notice"));
 
         Tap("InfoHeroes", "OnclickNext");
         Tap("InfoHeroes", "OnclickNext");
-        Tap("InfoHeroes", "OnclickNext");
         Tap("InfoHeroes", "OnclickUpgradeLevelHr");
-        Assert.Equal("Unlock this hero first!", Notice());
-        GameManager.levelHero[2] = 1;
-        Tap("InfoHeroes", "OnclickBack");
+        Assert.Equal("Unlock this hero first!", Text("Notice"));
         Tap("InfoHeroes", "OnclickNext");
-        Assert.Equal("99/7", c.textMeshSoulStone.text);
-        Tap("InfoHeroes", "OnclickEvolve");
+        Assert.Equal("99/14", c.textMeshSoulStone.text);
         Tap("InfoHeroes", "OnclickEvolve");
         Assert.Equal(3, GameManager.levelStarHero[2]);
-        Assert.Equal("78/100", c.textMeshSoulStone.text);
+        Assert.Equal("85/100", c.textMeshSoulStone.text);
         Tap("InfoHeroes", "OnclickEvolve");
-        Assert.Equal("Not enough soul stones!", Notice());
+        Assert.Equal("Not enough soul stones!", Text("Notice"));
         Assert.Equal(3, GameManager.levelStarHero[2]);
     }
 
@@ -106,12 +105,12 @@ public class HeroTests : MapTest
         Tap("InfoHeroes", "OnclickUpgradeSkill");
         UpgradeSkillController s = Find<UpgradeSkillController>();
         Assert.False(s.btnUpgrade[1].enabled);
-        Assert.True(s.lockSkills[1].activeSelf);
+        Assert.True(Shown(s.lockSkills[1]));
         Tap("UpgradeSkill", "OnclickUpgrade", 0);
         Assert.Equal(4f, GameManager.levelSkilHero[0].x);
         Assert.Equal(100, GameManager.totalCoin);
         Tap("UpgradeSkill", "OnclickUpgrade", 0);
-        Assert.Equal("Upgrade your hero first!", Notice());
+        Assert.Equal("Upgrade your hero first!", Text("Notice"));
         Assert.Equal(4f, GameManager.levelSkilHero[0].x);
 
         GameManager.levelStarHero[0] = 3;
@@ -120,7 +119,7 @@ public class HeroTests : MapTest
         s = Find<UpgradeSkillController>();
         Assert.True(s.btnUpgrade[1].enabled);
         Tap("UpgradeSkill", "OnclickUpgrade", 1);
-        Assert.Equal("Not enough coins!", Notice());
+        Assert.Equal("Not enough coins!", Text("Notice"));
         Assert.Equal(1f, GameManager.levelSkilHero[0].y);
     }
 }

@@ -8,14 +8,12 @@ public class ItemUpgradeTests : GameTest
     static void Open(int spareType, params ItemController[] worn)
     {
         Load("Menu");
-        GameManager.key_stage = 5;
-        GameManager.Tutorial = 10;
         HeroesBag bag = DataController.GetListBagByIDHero(0);
         for (int i = 0; i < worn.Length; i++) DataController.ItemBags.Add(worn[i]);
         bag.IDItem1 = worn[0].ItemID;
         if (worn.Length > 1) bag.IDItem2 = worn[1].ItemID;
         for (int i = 0; i < 10; i++) DataController.ItemBags.Add(ItemController.Create(200 + i, spareType, 1, 0));
-        Load("SelectMap");
+        Map(5);
         Tap("SelectMap", "OnclickBtnLower", 4);
         Tap("Equipment", "OnclickHeroes", 0);
     }
@@ -45,9 +43,9 @@ public class ItemUpgradeTests : GameTest
         for (int k = 0; k < 6; k++) Tap("PickTile#" + k, "OnclickItem");
         // Five at most; one of them can still be unpicked (issue 9).
         Assert.Equal(new[] { 200, 201, 202, 203, 204 }, GameManager.idItemUpgrade);
-        Assert.False(Find("PickTile#5").GetComponent<InfoItemController>().imgTicked.activeSelf);
+        Assert.False(Shown(Find("PickTile#5").GetComponent<InfoItemController>().imgTicked));
         Tap("PickTile#4", "OnclickItem");
-        Assert.False(Find("PickTile#4").GetComponent<InfoItemController>().imgTicked.activeSelf);
+        Assert.False(Shown(Find("PickTile#4").GetComponent<InfoItemController>().imgTicked));
         Tap("PickTile#5", "OnclickItem");
         Assert.Equal(new[] { 200, 201, 202, 203, 205 }, GameManager.idItemUpgrade);
         Tap("BagItemUpgrade", "OnclickOk");
@@ -60,7 +58,7 @@ public class ItemUpgradeTests : GameTest
         Assert.Equal(5, Spares);
         Assert.Empty(GameManager.idItemUpgrade);
         Tap("UpgradeItem", "OnclickClose");
-        Assert.Equal(2, Find<InfoEquipItemController>().starsInfo.Count(s => s.gameObject.activeSelf));
+        Assert.Equal(2, Find<InfoEquipItemController>().starsInfo.Count(s => Shown(s.gameObject)));
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LaunchTests : GameTest
@@ -8,9 +7,7 @@ public class LaunchTests : GameTest
     // A restart: the game's statics back at their defaults, the same save folder, Menu again.
     static void Restart()
     {
-        string keep = UnityHost.DataPath;
-        new LaunchTests();
-        UnityHost.DataPath = keep;
+        Defaults();
         Load("Menu");
     }
 
@@ -65,24 +62,26 @@ public class LaunchTests : GameTest
     public void LoadingResetsBattleStatsFillsTheBarAndAddsItemBonusesOnlyBeforeABattle()
     {
         GameManager.Tutorial = 10;
+        Load("Menu");
         DataController.ItemBags.Add(ItemController.Create(7, 9, 1, 1));
-        DataController.HeroesBag.Add(HeroesBag.Create(0, 7, -1, -1, -1, -1, -1));
-        GameManager.AtkCastle = 99f;
-        GameManager.AtkHeroes[0] = 99f;
-        Load("LoadingSelectMap", 2.1f);
+        DataController.GetListBagByIDHero(0).IDItem1 = 7;
+        GameManager.AtkCastle = GameManager.AtkHeroes[0] = 99f;
+        Tap("Menu", "OnclickStart");
         Assert.Equal(0f, GameManager.AtkCastle);
         Assert.Equal(0f, GameManager.AtkHeroes[0]);
+        UnityHost.Run(1.7f);
         Assert.InRange(Find<LoadingController>().clipBar.ClipRect.x, -0.01f, 0f);
         UnityHost.Run(0.6f);
-        Assert.Equal("SelectMap", SceneManager.GetActiveScene().name);
+        Assert.Equal("SelectMap", Scene);
 
         GameManager.AtkHeroes[0] = 99f;
-        Load("LoadingGamePlay", 0.1f);
+        Tap("Stage1", "OnclickMyseft");
+        Tap("Battle", "OnclickStart");
         float bonus = ReadDataController.ds.GetEquipmentBaseAtLevel(1).attack * 0.825f;
+        Assert.True(bonus > 0f);
         Assert.Equal(bonus, GameManager.AtkCastle);
         Assert.Equal(bonus, GameManager.AtkHeroes[0]);
-        Assert.True(bonus > 0f);
-        UnityHost.Run(2.6f);
-        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        UnityHost.Run(2.5f);
+        Assert.Equal("GamePlay", Scene);
     }
 }

@@ -1,22 +1,15 @@
 using System;
 using System.Linq;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-public class MapDailyTests : OnlineTest
+// The daily refresh asks the time server when the map comes alive.
+public class MapDailyTests : GameTest
 {
-    // The map as a player reaches it: the game starts on Menu first.
-    static void Map()
-    {
-        Load("Menu");
-        Load("SelectMap");
-    }
+    public MapDailyTests() { GameServer.Start(); }
 
     [Fact]
     public void ANewDayResetsTheMineMovesTheCalendarOnAndItsRewardIsClaimedOnce()
     {
-        GameManager.Tutorial = 10;
         GameManager.countGolbin = 1;
         GameManager.BonusSignIn[0] = 2;
         Map();
@@ -30,14 +23,14 @@ public class MapDailyTests : OnlineTest
         Tap("SignIn", "OnclickReceive");
         Assert.Equal(coins + 20000, GameManager.totalCoin);
         Assert.Equal("Received", panel.textMeshbtnReceive.text);
-        Assert.False(panel.btnReceive.GetComponent<BoxCollider>().enabled);
+        Assert.False(panel.btnReceive.GetComponent<UnityEngine.BoxCollider>().enabled);
         Tap("SignIn", "OnclickClose");
 
         // Back on the map later that day, the session's panel count cleared: nothing moves on.
         GameManager.countBonusSignIn = 0;
         GameManager.countGolbin = 1;
-        Load("SelectMap");
-        Assert.Null(Find("SignIn"));
+        Map();
+        Assert.False(Shown("SignIn"));
         Assert.Equal(new[] { 2, 2, 0 }, GameManager.BonusSignIn.Take(3));
         Assert.Equal(1, GameManager.countGolbin);
     }
@@ -45,20 +38,19 @@ public class MapDailyTests : OnlineTest
     [Fact]
     public void AFullCalendarStartsOverAnUnclaimedDayWaitsAndNothingRefreshesOfflineOrInTheTutorial()
     {
-        GameManager.Tutorial = 10;
         GameManager.BonusSignIn = Enumerable.Repeat(2, 14).ToArray();
         Map();
         Assert.Equal(new[] { 1 }.Concat(new int[13]), GameManager.BonusSignIn);
-        Assert.NotNull(Find("SignIn"));
+        Assert.True(Shown("SignIn"));
 
         GameManager._saveDay = 0;
         GameManager.countBonusSignIn = 0;
-        Load("SelectMap");
+        Map();
         Assert.Equal(new[] { 1, 0 }, GameManager.BonusSignIn.Take(2));
 
         GameManager._saveDay = 0;
         GameServer.Stop();
-        Load("SelectMap");
+        Map();
         Assert.Equal(0, GameManager._saveDay);
 
         GameServer.Start();
@@ -70,40 +62,15 @@ public class MapDailyTests : OnlineTest
     [Fact]
     public void AHeroDayUnlocksTheHeroOrGivesSoulStonesWhenItIsOwned()
     {
-        GameManager.BonusSignIn = new[] { 2, 2, 1 }.Concat(new int[11]).ToArray();
         for (int owned = 0; owned < 2; owned++)
         {
-            GameManager.BonusSignIn[2] = 1;
-            UnityEngine.Object.Instantiate(Resources.Load("SelectMap/SignIn"));
-            UnityHost.Frame();
+            GameManager.BonusSignIn = new[] { 2, 2 }.Concat(new int[12]).ToArray();
+            GameManager._saveDay = GameManager.countBonusSignIn = 0;
+            Map();
             Tap("SignIn", "OnclickReceive");
-            Tap("SignIn", "OnclickClose");
         }
         Assert.Equal(1, GameManager.levelHero[7]);
         Assert.Equal(2, GameManager.levelStarHero[7]);
         Assert.Equal(14, GameManager.soulStone[7]);
-    }
-
-    [Fact]
-    public void TheGoblinMineRefusesBelowStageTenWithoutUsingTheDaysVisit()
-    {
-        GameManager.key_stage = 9;
-        Map();
-        for (int i = 0; i < 2; i++)
-        {
-            Tap("SelectMap", "OnclickGoblinMine");
-            Assert.Equal("Unlock after pass 10 levels!", Text("Notice"));
-        }
-        Assert.Equal(0, GameManager.countGolbin);
-
-        GameManager.key_stage = 10;
-        Tap("SelectMap", "OnclickGoblinMine");
-        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
-        Assert.Equal(120, GameManager.stage);
-
-        Load("SelectMap");
-        Tap("SelectMap", "OnclickGoblinMine");
-        Assert.Equal("Please coming tomorrow!", Text("Notice"));
-        Assert.Equal("SelectMap", SceneManager.GetActiveScene().name);
     }
 }

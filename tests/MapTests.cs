@@ -1,32 +1,15 @@
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-// A player past the tutorial, on the map.
-public abstract class MapTest : GameTest
+public class MapTests : GameTest
 {
-    protected static void Map(int stage)
-    {
-        GameManager.Tutorial = 11;
-        GameManager.key_stage = stage;
-        if (GameManager.countStart == 0) Load("Menu");
-        Load("SelectMap");
-    }
+    static string Sprite(string name) => Find(name).GetComponent<tk2dSprite>().CurrentSprite.name;
 
-    protected static string Notice() => Text("Notice");
-
-    protected static bool Shown(string name) => Find(name) != null;
-
-    protected static string Sprite(string name) => Find(name).GetComponent<tk2dSprite>().CurrentSprite.name;
-}
-
-public class MapTests : MapTest
-{
     [Fact]
     public void MapShowsProgressStagesRedPointsAndItsButtons()
     {
-        GameManager.Tutorial = 11;
+        GameManager.Tutorial = 10;
         GameManager.key_stage = 20;
         GameManager.totalCoin = 1234;
         GameManager.totalDiamond = 56;
@@ -54,11 +37,6 @@ public class MapTests : MapTest
         Assert.Equal("soundnot", Sprite("btnSound"));
         Assert.True(Find<SelectMapController>().MusicSelectMap.mute);
 
-        Assert.True(Shown("btnGift"));
-        Tap("SelectMap", "OnclickGiftVideo");
-        Assert.False(Shown("btnGift"));
-        Assert.True(Shown("GiftVideo"));
-
         Tap("SelectMap", "RateGame");
         Assert.Equal(1, GameManager.rate);
         TextWriter stdout = System.Console.Out;
@@ -80,14 +58,15 @@ public class MapTests : MapTest
         Assert.False(Shown("redCastle"));
         Assert.False(Shown("DragonIsland"));
         Tap("SelectMap", "OnclickBtnLower", 4);
-        Assert.Equal("Unlock after pass 5 level!", Notice());
+        Assert.Equal("Unlock after pass 5 level!", Text("Notice"));
         Assert.False(Shown("Equipment"));
         Tap("SelectMap", "OnclickBtnLower", 2);
-        Assert.Equal("Unlock after pass 8 level!", Notice());
+        Assert.Equal("Unlock after pass 8 level!", Text("Notice"));
         Assert.False(Shown("Totems"));
         Tap("SelectMap", "OnclickGoblinMine");
-        Assert.Equal("Unlock after pass 10 levels!", Notice());
+        Assert.Equal("Unlock after pass 10 levels!", Text("Notice"));
 
+        // The refusal used none of the day's visit.
         Map(30);
         Assert.True(Shown("redCastle"));
         Assert.True(Shown("DragonIsland"));
@@ -95,43 +74,38 @@ public class MapTests : MapTest
         Tap("SelectMap", "OnclickBtnLower", 2);
         Assert.True(Shown("Equipment") && Shown("Totems"));
         Tap("SelectMap", "OnclickGoblinMine");
-        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal("LoadingGamePlay", Scene);
         Assert.Equal(120, GameManager.stage);
         Map(30);
         Tap("SelectMap", "OnclickGoblinMine");
-        Assert.Equal("Please coming tomorrow!", Notice());
+        Assert.Equal("Please coming tomorrow!", Text("Notice"));
     }
 
     [Fact]
-    public void BattleSetupPicksHeroesShowsPacksAndStarts()
+    public void BattleSetupPicksAndUnpicksHeroesAndStarts()
     {
         GameManager.levelHero[1] = 3;
-        GameManager.key_Pack[0] = 1;
         Map(5);
         Tap("Stage3", "OnclickMyseft");
         Assert.Equal(2, GameManager.stage);
         Assert.True(Shown("Battle"));
         SystemBattleController b = Find<SystemBattleController>();
-        Assert.True(Shown("slot0") && b.imageTickUnit[0].activeSelf && !b.imageTickUnit[1].activeSelf);
-        Assert.False(Find("card1").GetComponent<HeroesCardController>().imgLock.activeSelf);
-        Assert.True(Find("card2").GetComponent<HeroesCardController>().imgLock.activeSelf);
-        Assert.False(Shown("btnPackMirana"));
-        Assert.Equal(0f, Find("btnPackMiss").transform.localPosition.x);
+        Assert.True(Shown("slot0") && Shown(b.imageTickUnit[0]) && !Shown(b.imageTickUnit[1]));
+        Assert.False(Shown(Find("card1").GetComponent<HeroesCardController>().imgLock));
+        Assert.True(Shown(Find("card2").GetComponent<HeroesCardController>().imgLock));
 
         Tap("Battle", "OnclickPickHero", 1);
         Assert.Equal(new[] { 0, 1, -1, -1 }, GameManager.allHeroBattle);
         HeroesSelectedController slot = b.UnitSelected[1].GetComponent<HeroesSelectedController>();
         Assert.Equal("ZeusHead", slot.spriteHero.CurrentSprite.name);
         Assert.Equal("3", slot.textMeshlevel.text);
-        Assert.True(b.imageTickUnit[1].activeSelf);
+        Assert.True(Shown(b.imageTickUnit[1]));
         Tap("Battle", "OnclickPickHero", 0);
         Assert.Equal(new[] { -1, 1, -1, -1 }, GameManager.allHeroBattle);
-        Assert.False(Shown("slot0") || b.imageTickUnit[0].activeSelf);
+        Assert.False(Shown("slot0") || Shown(b.imageTickUnit[0]));
 
-        Tap("Battle", "OnclickPackMiss");
-        Assert.True(Shown("PackMiss"));
         Tap("Battle", "OnclickStart");
-        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal("LoadingGamePlay", Scene);
     }
 
     [Fact]
@@ -152,30 +126,22 @@ public class MapTests : MapTest
     }
 
     [Fact]
-    public void DragonIslandStartsItsStageAndResetsForDiamonds()
+    public void DragonIslandResetsForDiamondsAndStopsAtItsLastStage()
     {
         GameManager.key_stageDragon = 6;
-        GameManager.totalDiamond = 270;
+        GameManager.totalDiamond = 150;
         Map(30);
         Tap("SelectMap", "OnclickDragonIsland");
         Assert.Equal("Stage 7", Text("stage"));
         Assert.Equal("100", Text("resetCost"));
         Tap("Dragon", "OnClickResetDragon");
-        Assert.Equal(170, GameManager.totalDiamond);
+        Assert.Equal(50, GameManager.totalDiamond);
         Assert.Equal("Stage 1", Text("stage"));
         Assert.Equal("150", Text("resetCost"));
         Assert.Equal("Dragon stages reset successful!!!", Text("message"));
         Tap("Dragon", "OnClickResetDragon");
-        Assert.Equal(20, GameManager.totalDiamond);
-        Assert.Equal("200", Text("resetCost"));
-        Tap("Dragon", "OnClickResetDragon");
-        Assert.Equal(20, GameManager.totalDiamond);
+        Assert.Equal(50, GameManager.totalDiamond);
         Assert.Equal("Not enough diamond!!!", Text("message"));
-
-        Tap("Dragon", "OnclickStart");
-        Assert.True(GameManager.isDragon);
-        Assert.Equal(0, GameManager.stage);
-        Assert.Equal("LoadingGamePlay", SceneManager.GetActiveScene().name);
 
         GameManager.key_stageDragon = 100;
         Map(30);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class MissionTests : MapTest
+public class MissionTests : GameTest
 {
     static BonusMissionController Row(int type) => Find("Mission" + type).GetComponent<BonusMissionController>();
 

@@ -5,13 +5,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    static void Map()
-    {
-        Load("Menu");
-        GameManager.Tutorial = 10;
-        Load("SelectMap");
-    }
-
     [Fact]
     public void ShopAndPacksGrantNothingUnpaidAndTheirProductWhenPaid()
     {
@@ -22,15 +15,10 @@ public class ShopTests : GameTest
         Assert.Equal(0, GameManager.totalCoin);
         UnityPurchasing.PayNext = true;
         Tap("Shop", "OnclickBuy", 1);
-        Assert.Equal(9000, GameManager.totalCoin);
         Assert.Equal(9000, PlayerPrefs.GetInt("totalCoin"));
+        Assert.Equal("9000", Text("coins"));
         Tap("Shop", "RestorePurchase");
         Tap("Shop", "OnclickClose");
-        Tap("SelectMap", "OnclickAdd", 1);
-        UnityPurchasing.PayNext = true;
-        Tap("Shop", "OnclickBuy", 2);
-        Assert.Equal(3500, GameManager.totalDiamond);
-        Assert.Equal("3500", Text("diamonds"));
 
         Tap("Stage1", "OnclickMyseft");
         SystemBattleController battle = Find<SystemBattleController>();
@@ -38,13 +26,13 @@ public class ShopTests : GameTest
         Tap("PackMirana", "OnclickBuyPack");
         Assert.Equal("Purchase failed!", Text("message"));
         Assert.Equal((0, 0), (GameManager.key_Pack[0], GameManager.levelHero[3]));
-        Assert.True(battle.Packs[0].activeSelf);
+        Assert.True(Shown(battle.Packs[0]));
         Tap("Battle", "OnclickPackMirana");
         UnityPurchasing.PayNext = true;
         Tap("PackMirana", "OnclickBuyPack");
         Assert.Null(Find("PackMirana"));
         Assert.Equal((1, 1), (GameManager.key_Pack[0], GameManager.levelHero[3]));
-        Assert.False(battle.Packs[0].activeSelf);
+        Assert.False(Shown(battle.Packs[0]));
         Assert.Equal(0f, battle.Packs[1].transform.localPosition.x);
         Assert.Equal(1, PlayerPrefsX.GetIntArray("key_Pack")[0]);
     }

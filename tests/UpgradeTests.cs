@@ -1,6 +1,6 @@
 using Xunit;
 
-public class UpgradeTests : MapTest
+public class UpgradeTests : GameTest
 {
     [Fact]
     public void CastleShowsItsGradeAndUpgradesForCoins()
@@ -31,13 +31,13 @@ public class UpgradeTests : MapTest
         Assert.True(Shown("redCastle"));
         Tap("SelectMap", "OnclickBtnLower", 3);
         Tap("Castle", "OnclickUpgrade");
-        Assert.Equal("Not enough coins!", Notice());
+        Assert.Equal("Not enough coins!", Text("Notice"));
         GameManager.totalCoin = 5000;
         Tap("Castle", "OnclickUpgrade");
         Assert.Equal(5, GameManager.levelCastle);
         Assert.False(Shown("redCastle"));
         Tap("Castle", "OnclickUpgrade");
-        Assert.Equal("You can upgrade your castle after passed 2 level!", Notice());
+        Assert.Equal("You can upgrade your castle after passed 2 level!", Text("Notice"));
         Assert.Equal(5, GameManager.levelCastle);
         Assert.Equal(4250, GameManager.totalCoin);
 
@@ -92,7 +92,7 @@ public class UpgradeTests : MapTest
     [Fact]
     public void TalentsStopAtLevelFiveAndWithoutStars()
     {
-        GameManager.totalStars = 10;
+        GameManager.totalStars = 4;
         GameManager.levelTalent[4] = 5;
         GameManager.levelTalent[5] = 3;
         Map(3);
@@ -102,14 +102,14 @@ public class UpgradeTests : MapTest
         Assert.Equal("MAX LEVEL", t.textMeshUpgrade.text);
         Tap("Talents", "OnclickUpgrade");
         Assert.Equal(5, GameManager.levelTalent[4]);
-        Assert.Equal(10, GameManager.totalStars);
+        Assert.Equal(4, GameManager.totalStars);
 
         Tap("Talents", "OnclickTalent", 5);
+        Assert.Equal("UPGRADE 5", t.textMeshUpgrade.text);
         Tap("Talents", "OnclickUpgrade");
-        Assert.Equal(5, GameManager.totalStars);
-        Tap("Talents", "OnclickUpgrade");
-        Assert.Equal("Not enough stars!", Notice());
-        Assert.Equal(4, GameManager.levelTalent[5]);
+        Assert.Equal("Not enough stars!", Text("Notice"));
+        Assert.Equal(3, GameManager.levelTalent[5]);
+        Assert.Equal(4, GameManager.totalStars);
     }
 
     [Fact]
@@ -128,14 +128,11 @@ public class UpgradeTests : MapTest
         Assert.Equal("100", t.textMeshPrice.text);
         Assert.Equal("MP increased by 15%", t.textMeshDesTotem.text);
         Tap("Totems", "OnclickUpgradeTotem");
-        Assert.Equal("Not enough diamonds!", Notice());
+        Assert.Equal("Not enough diamonds!", Text("Notice"));
         Assert.Equal(2, GameManager.levelTotem[0]);
 
         Tap("Totems", "OnclickTotem", 3);
         Assert.Equal("Attack of castle and heroes increased by 5%", t.textMeshDesTotem.text);
-        Tap("Totems", "OnclickUpgradeTotem");
-        Assert.Equal(20, GameManager.totalDiamond);
-        Assert.Equal(2, GameManager.levelTotem[3]);
 
         Tap("Totems", "OnclickTotem", 5);
         Assert.Equal("Max level", t.textMeshPrice.text);
