@@ -192,7 +192,10 @@ public class UIGamePlayController : MonoBehaviour
         {
             SetAttackTotem();
         }
-        else if (GameManager.idTotem == 5) { castle.SetCritAgain(); }
+        else if (GameManager.idTotem == 5)
+        {
+            castle.SetCritAgain();
+        }
     }
 
     void SetAttackSpeedTotem()
