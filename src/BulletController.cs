@@ -30,13 +30,22 @@ public class BulletController : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other)
     {
         EnemyController enemy = other.gameObject.GetComponentInParent<EnemyController>();
-        if (isHit || enemy == null || enemy.isDeath) return;
+        if (isHit || enemy == null || enemy.isDeath)
+        {
+            return;
+        }
         isHit = true;
         enemy.get_hit(damageBl, Random.Range(0f, 100f) < maxCritRate, dmgReduce, percentArp);
         if (!enemy.isDeath)
         {
-            if (isRepel) enemy.Repel();
-            if (isSock) enemy.Sock(1f);
+            if (isRepel)
+            {
+                enemy.Repel();
+            }
+            if (isSock)
+            {
+                enemy.Sock(1f);
+            }
             if (type == 1)
             {
                 enemy.armor = enemy.armor * 4 / 5;

@@ -36,7 +36,10 @@ public class CastleController : MonoBehaviour
     /// </summary>
     public void get_hit(int damage)
     {
-        if (isLose || Random.Range(0, 100f) < GameManager.DodgeCastle) return;
+        if (isLose || Random.Range(0, 100f) < GameManager.DodgeCastle)
+        {
+            return;
+        }
         float def = defense;
         if (GameManager.idTotem == 4)
         {
@@ -74,7 +77,10 @@ public class CastleController : MonoBehaviour
     public void BuffHPCastle()
     {
         curHP += maxHP / 5;
-        if (curHP > maxHP) curHP = maxHP;
+        if (curHP > maxHP)
+        {
+            curHP = maxHP;
+        }
         SetClipHP();
     }
 
@@ -86,10 +92,5 @@ public class CastleController : MonoBehaviour
     public void SetAttackAgain()
     {
         crossbow.SetDmgCrossBowAgain();
-    }
-
-    public void SetCritAgain()
-    {
-        crossbow.SetCritCrossBowAgain();
     }
 }

@@ -48,10 +48,16 @@ namespace Spine
 
         void Update()
         {
-            if (isDeath || _parent != null) return;
+            if (isDeath || _parent != null)
+            {
+                return;
+            }
             if (GameManager.isStop || timeSock > 0)
             {
-                if (!GameManager.isStop) timeSock -= Time.deltaTime;
+                if (!GameManager.isStop)
+                {
+                    timeSock -= Time.deltaTime;
+                }
                 SetAnim("idle", true);
                 return;
             }
@@ -89,11 +95,20 @@ namespace Spine
         /// </summary>
         public void get_hit(int damage, bool isCrit, int dmgReduce, float armorPene)
         {
-            if (isDeath) return;
+            if (isDeath)
+            {
+                return;
+            }
             float def = armor - dmgReduce;
-            if (def < 0) def = 0;
+            if (def < 0)
+            {
+                def = 0;
+            }
             int dmg = (int)((isCrit ? damage * 2 : damage) - def * (100 - armorPene) / 100);
-            if (dmg < 1) dmg = 1;
+            if (dmg < 1)
+            {
+                dmg = 1;
+            }
             curHpEnemy -= dmg;
             GameObject text = Instantiate(textDamage, transform.position + new Vector3(0, 1f, -1f), Quaternion.identity);
             text.GetComponent<TextMeshController>().numberTextMesh = dmg;
@@ -181,7 +196,10 @@ namespace Spine
         // The spell ends: the enemy comes back where the sheep stands, with the sheep's HP.
         void BackParent()
         {
-            if (isDeath) return;
+            if (isDeath)
+            {
+                return;
+            }
             EnemyController parent = _parent.GetComponent<EnemyController>();
             parent.curHpEnemy = curHpEnemy;
             parent.SetClipHP();

@@ -50,7 +50,7 @@ public class InfoEquipItemController : MonoBehaviour
     void SetItemInHeroesBag()
     {
         heroesBag = DataController.GetListBagByIDHero(idHr);
-        int[] ids = new int[] { heroesBag.IDItem1, heroesBag.IDItem2, heroesBag.IDItem3, heroesBag.IDItem4, heroesBag.IDItem5, heroesBag.IDItem6 };
+        int[] ids = IdsInBag();
         for (int i = 0; i < BG_Item.Length; i++)
         {
             if (BG_Item[i].transform.childCount > 0)
@@ -68,6 +68,11 @@ public class InfoEquipItemController : MonoBehaviour
                 go.GetComponent<InfoItemController>().SetData(DataController.GetListItemBagByID(ids[i]));
             }
         }
+    }
+
+    int[] IdsInBag()
+    {
+        return new int[] { heroesBag.IDItem1, heroesBag.IDItem2, heroesBag.IDItem3, heroesBag.IDItem4, heroesBag.IDItem5, heroesBag.IDItem6 };
     }
 
     public void GetItemheroesAgain()
@@ -117,9 +122,14 @@ public class InfoEquipItemController : MonoBehaviour
     /// </summary>
     void OnclickBoxItem(tk2dUIItem uiitem)
     {
+        int index = uiitem.gameObject.GetComponent<IndexController>().index;
+        if (IdsInBag()[index] != -1)
+        {
+            return;
+        }
         AudioController.Instance.SoundButtonAll();
         GameObject go = Instantiate(Resources.Load("SelectMap/BagItem"), transform.position, Quaternion.identity) as GameObject;
-        go.GetComponent<SystemBagItemController>().typeBox = uiitem.gameObject.GetComponent<IndexController>().index;
+        go.GetComponent<SystemBagItemController>().typeBox = index;
         go.GetComponent<SystemBagItemController>()._heroesBag = heroesBag;
         go.GetComponent<SystemBagItemController>()._InfoEquip = gameObject;
     }

@@ -10,7 +10,17 @@ using UnityEngine;
 public class ReadDataController
 {
     private static ReadDataController _ds;
-    public static ReadDataController ds { get { if (_ds == null) _ds = new ReadDataController(); return _ds; } }
+    public static ReadDataController ds
+    {
+        get
+        {
+            if (_ds == null)
+            {
+                _ds = new ReadDataController();
+            }
+            return _ds;
+        }
+    }
 
     List<RewardData> rewards = Load<RewardData>("Reward");
     List<HeroBasics> heroBasics = Load<HeroBasics>("HeroBasics");

@@ -194,7 +194,7 @@ public class UIGamePlayController : MonoBehaviour
         }
         else if (GameManager.idTotem == 5)
         {
-            castle.SetCritAgain();
+            castle.crossbow.SetCritCrossBowAgain();
         }
     }
 

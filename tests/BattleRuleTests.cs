@@ -99,7 +99,7 @@ public class BattleRuleTests : GameTest
         Assert.Single(Object.FindObjectsOfType<SystemLoseController>());
     }
 
-    // Issue 9: talent 12's bonus coins without talent 11, the Golden totem on top, talent 15's diamonds on both screens.
+    // Talent 12's bonus coins without talent 11, the Golden totem on top, talent 15's diamonds on both screens.
     [Fact]
     public void WinAndLoseScreensAddTheirTalentAndTotemBonuses()
     {

@@ -36,6 +36,9 @@ public class EquipmentTests : GameTest
         Assert.Equal(1, DataController.GetListItemBagByID(101).isUse);
         Assert.Equal(new[] { 1, 1, 0 }, popup.BG_Item.Take(3).Select(Tiles));
         Assert.Equal(new[] { 1, 1, 0 }, row.BG_Item.Take(3).Select(Tiles));
+        // A slot that holds an item opens no bag: its tile takes the tap.
+        Tap("EquipItem", "OnclickBoxItem", 0);
+        Assert.Null(Find("BagItem"));
 
         // Details of the item in slot 1, then take it off: back in the bag.
         Tap("Item#1", "OnclickItem");

@@ -41,7 +41,7 @@ public class ItemUpgradeTests : GameTest
         Upgrade(0);
         Tap("UpgradeItem", "OnclickBoxItemDedication");
         for (int k = 0; k < 6; k++) Tap("PickTile#" + k, "OnclickItem");
-        // Five at most; one of them can still be unpicked (issue 9).
+        // Five at most; one of them can still be unpicked.
         Assert.Equal(new[] { 200, 201, 202, 203, 204 }, GameManager.idItemUpgrade);
         Assert.False(Shown(Find("PickTile#5").GetComponent<InfoItemController>().imgTicked));
         Tap("PickTile#4", "OnclickItem");

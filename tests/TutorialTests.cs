@@ -33,6 +33,9 @@ public class TutorialTests : GameTest
             "4 SelectMap", "4 Heroes", "4 InfoHeroes", "5 InfoHeroes", "6 InfoHeroes", "6 Heroes" }, path);
         // Two stages won, and Zeus, from the chest, fought beside Alleria in the second.
         Assert.Equal(2, GameManager.key_stage);
+        // The coins of those two stages paid for the castle's and then Alleria's next level.
+        Assert.Equal(2, GameManager.levelCastle);
+        Assert.Equal(2, GameManager.levelHero[0]);
         Assert.Equal(1, GameManager.levelHero[1]);
         Assert.Equal(new[] { 0, 1, -1, -1 }, GameManager.allHeroBattle);
         Load("SelectMap");
