@@ -1,7 +1,22 @@
 // Small helpers the scene builders use to make objects.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+
+// On an object whose handlers take taps: the button whose collider takes each tap, for an index (-1: any).
+public class Buttons : MonoBehaviour
+{
+    [Serializable]
+    public class Entry
+    {
+        public string handler;
+        public int index;
+        public GameObject button;
+    }
+
+    public List<Entry> entries = new List<Entry>();
+}
 
 public static class Build
 {
@@ -40,6 +55,18 @@ public static class Build
 
     // A sprite with a box collider: a button whose collider the scripts switch.
     public static GameObject Btn(string name, object parent) { return Obj(name, parent, typeof(tk2dSprite), typeof(BoxCollider)); }
+
+    // The button that takes the taps on target's handler (for index, or any when -1); it gets a collider if it has none.
+    public static GameObject Button(object target, string handler, object button, int index = -1)
+    {
+        GameObject t = Tr(target).gameObject, b = Tr(button).gameObject;
+        if (b.GetComponent<Collider>() == null) b.AddComponent<BoxCollider>();
+        (t.GetComponent<Buttons>() ?? t.AddComponent<Buttons>()).entries.Add(new Buttons.Entry { handler = handler, index = index, button = b });
+        return b;
+    }
+
+    // A new button under parent that takes the taps on target's handler.
+    public static GameObject Button(object target, string handler, string name, object parent, int index = -1) { return Button(target, handler, Btn(name, parent), index); }
 
     public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
 

@@ -37,6 +37,10 @@ public static class GamePlayScene
         bow.timeAttack = 1.5f;
         bow.bulletPrefab = arrow;
         castle.crossbow = bow;
+        // The whole field, behind the buttons: with auto aim off, a touch on it in front of the castle aims the crossbow.
+        BoxCollider arena = Add<BoxCollider>("Arena", null);
+        arena.transform.position = new Vector3(0f, 0f, 1f);
+        arena.size = new Vector3(18f, 10f, 1f);
 
         GameObject u = Obj("UIGamePlay", null, typeof(UIGamePlayController), typeof(AudioSource));
         u.tag = "UIGamePlay";
@@ -48,9 +52,11 @@ public static class GamePlayScene
         sp._UIGamePlay = ui;
         ui.pointMid = mid;
         ui.pointSkillWin = Obj("pointSkillWin", mid, -2.4f, -2.2f).transform;
-        ui.btnPause = Obj("btnPause", mid);
+        ui.btnPause = Button(ui, "OnclickPause", "btnPause", mid);
         ui.spriteTimeScale = Sprite("btnSpeed", mid);
+        Button(ui, "OnclickTimeScale", ui.spriteTimeScale);
         ui.spriteAuto = Sprite("btnAuto", mid);
+        Button(ui, "ChangeAuto", ui.spriteAuto);
         ui.textMeshCoinStage = Text("coinStage", mid, "0");
         Obj("posCoin", ui.textMeshCoinStage).tag = "posCoin";
         ui.clipMP = Add<tk2dClippedSprite>("mp", mid);
@@ -63,10 +69,12 @@ public static class GamePlayScene
             HeroesCardGamePlay c = Add<HeroesCardGamePlay>("Card" + i, mid);
             c.transform.localPosition = new Vector3(-1.8f + i * 1.2f, -2.6f, 0f);
             c.gameObject.AddComponent<tk2dSprite>();
-            c.collider = c.gameObject.AddComponent<BoxCollider>();
             c.typeOfCard = i;
             c.UIGamePlay = ui;
+            // The card's button goes with its frame, which an empty card hides.
             c.spriteFrame = Sprite("frame", c);
+            c.collider = c.spriteFrame.gameObject.AddComponent<BoxCollider>();
+            Button(ui, "OnclickSkillHeroes", c.spriteFrame, i);
             c.spriteHero = Sprite("icon", c.spriteFrame);
             c.textMeshLevel = Text("level", c.spriteFrame);
             c.Full = Obj("full", c);
@@ -165,21 +173,27 @@ public static class GamePlayScene
             s.textMeshNameTotem = Text("name", r);
             s.textMeshLevelTotem = Text("level", r);
             s.textMeshDesTotem = Text("des", r);
+            Button(r, "OnclickChange", "btnChange", r);
+            Button(r, "OnclickAttack", "btnAttack", r);
         });
         Prefab("UIGamePlay/systemPause", "systemPause", r =>
         {
             SystemPauseController s = r.AddComponent<SystemPauseController>();
             s.spriteSound = Sprite("btnSound", r);
-            s.btnReplay = Obj("btnReplay", r);
+            Button(r, "OnclickBtnSound", s.spriteSound);
+            Button(r, "OnclickContinue", "btnContinue", r);
+            s.btnReplay = Button(r, "OnclickReplay", "btnReplay", r);
+            Button(r, "OnclickHome", "btnHome", r);
         });
         Prefab("UIGamePlay/systemWin", "systemWin", r =>
         {
             SystemWinController s = r.AddComponent<SystemWinController>();
             // The stars grow from nothing, one for each star won.
             s.StarsLight = Many(3, i => { GameObject g = Sprite("star" + i, r).gameObject; g.transform.localScale = Vector3.zero; return g; });
-            s.btnNext = Obj("btnNext", r);
-            s.btnReplay = Obj("btnReplay", r);
-            s.btnWatchDouble = Obj("btnWatchDouble", r);
+            s.btnNext = Button(r, "OnclickNext", "btnNext", r);
+            s.btnReplay = Button(r, "OnclickReplay", "btnReplay", r);
+            s.btnWatchDouble = Button(r, "OnClickDoubleGold", "btnWatchDouble", r);
+            Button(r, "OnclickHome", "btnHome", r);
             s.pointItem = Obj("pointItem", r, 0f, -1f).transform;
             s.textMeshCoin = Text("coin", r);
             s.textMeshCoinBonus = Off(Text("coinBonus", r));
@@ -189,7 +203,8 @@ public static class GamePlayScene
         Prefab("UIGamePlay/systemLose", "systemLose", r =>
         {
             SystemLoseController s = r.AddComponent<SystemLoseController>();
-            s.btnReplay = Obj("btnReplay", r);
+            s.btnReplay = Button(r, "OnclickReplay", "btnReplay", r);
+            Button(r, "OnclickHome", "btnHome", r);
             s.pointItem = Obj("pointItem", r, 0f, -1f).transform;
             s.textMeshCoin = Text("coin", r);
             s.textMeshCoinBonus = Off(Text("coinBonus", r));

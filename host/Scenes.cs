@@ -26,14 +26,18 @@ public static class Scenes
         Obj("SaveGame", null, typeof(SaveGameController), typeof(AdsVideoController));
         MenuController m = Add<MenuController>("Menu", null);
         m.MusicMenu = m.gameObject.AddComponent<AudioSource>();
-        m.taptostart = Sprite("taptostart", m).gameObject;
-        m._btnLogin = Obj("btnLogin", m);
+        m.taptostart = Button(m, "OnclickStart", Sprite("taptostart", m));
+        m._btnLogin = Button(m, "OpenDialogLogin", "btnLogin", m);
         LoginDialog d = Add<LoginDialog>("LoginDialog", null);
         d._loadingDialog = Off(Obj("loading", d));
         d._googleTitle = Text("title", d);
         d._googleDes = Text("des", d);
         d._googleLogo = Sprite("logo", d);
         d._googleBtn = Sprite("btnGoogle", d);
+        Button(d, "LoginWithGoogle", d._googleBtn);
+        Button(d, "LoginWithFacebook", "btnFacebook", d);
+        Button(d, "LoginWithGuest", "btnGuest", d);
+        Button(d, "CloseLoginDialog", "btnClose", d);
         m._loginDialog = d.gameObject;
     }
 
@@ -56,9 +60,14 @@ public static class Scenes
         {
             TutorialController t = r.AddComponent<TutorialController>();
             t._box = r.AddComponent<BoxCollider>();
+            Button(r, "OnclickHandtutorial", r);
             t.Arrow = Sprite("arrow", r).gameObject;
         });
-        Prefab("MessagePopup", "MessagePopup", r => Set(r.AddComponent<MessagePopup>(), "txtMessage", Text("message", r)));
+        Prefab("MessagePopup", "MessagePopup", r =>
+        {
+            Set(r.AddComponent<MessagePopup>(), "txtMessage", Text("message", r));
+            Button(r, "OnClose", "btnClose", r);
+        });
         foreach (string e in new[] { "EffHero", "EffUpTown", "EffUpTalent" }) Prefab("Effect/" + e, e, r => { });
     }
 }

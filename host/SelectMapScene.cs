@@ -1,5 +1,6 @@
 // The map scene and the panels and popups that it opens.
 using System;
+using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using static Build;
@@ -16,18 +17,24 @@ public static class SelectMapScene
         SelectMapController s = Add<SelectMapController>("SelectMap", null);
         s.MusicSelectMap = s.gameObject.AddComponent<AudioSource>();
         s.pointMid = mid;
-        s.spriteSound = Sprite("btnSound", mid);
         s.textMeshCoin = Text("coins", mid);
         s.textMeshDiamond = Text("diamonds", mid);
         s.textMeshStars = Text("stars", mid);
-        s.btnPub = Obj("btnChest", mid).transform;
-        s.btnCastle = Obj("btnCastle", mid).transform;
-        s.btnHero = Obj("btnHero", mid).transform;
+        // The top bar and the lower bar (the panels 0 to 6), clear of the stages in the middle.
+        string[] top = { "btnSound", "btnAddCoin", "btnAddDiamond", "btnMonthCard", "btnGoblinMine", "btnTakeItem", "btnRate", "btnGiftCode", "btnGift" };
+        string[] onTop = { "OnclickBtnSound", "OnclickAdd", "OnclickAdd", "OnclickMonthCard", "OnclickGoblinMine", "OnclickTakeItem", "RateGame", "OpenGiftCode", "OnclickGiftVideo" };
+        GameObject[] bar = Many(9, i => Button(s, onTop[i], Obj(top[i], mid, i * 1.2f - 5f, 4.3f, typeof(tk2dSprite)), i == 1 ? 0 : i == 2 ? 1 : -1));
+        s.spriteSound = bar[0].GetComponent<tk2dSprite>();
+        string[] lower = { "btnHero", "btnTalent", "btnTotem", "btnCastle", "btnEquipment", "btnChest", "btnMission" };
+        GameObject[] low = Many(7, i => Button(s, "OnclickBtnLower", Obj(lower[i], mid, i * 1.2f - 3.6f, -4.3f), i));
+        s.btnPub = low[5].transform;
+        s.btnCastle = low[3].transform;
+        s.btnHero = low[0].transform;
         s.pointRedCastle = Obj("redCastle", s.btnCastle);
         s.pointRedMission = Obj("redMission", mid);
-        s.Gift = Obj("btnGift", mid);
+        s.Gift = bar[8];
         s.Gift.AddComponent<RotateController>().typeMove = 1; // the gift button bobs
-        s.DragonIsland = Off(Obj("DragonIsland", null));
+        s.DragonIsland = Button(s, "OnclickDragonIsland", Off(Obj("DragonIsland", null)));
         s.Noti = Scenes.Noti;
         StageController[] st = Many(120, i =>
         {
@@ -38,13 +45,14 @@ public static class SelectMapScene
             n.textMeshStage = Text("label", n);
             n.pointMid = mid;
             n.CMRSelectMap = cm;
+            Button(n, "OnclickMyseft", n);
             return n;
         });
         s.stage1 = st[0].transform;
         s.stage2 = st[1].transform;
     }
 
-    // A panel prefab: its controller on the root, a board and a close button; Noti where it has one.
+    // A panel prefab: its controller on the root, a board and its close button; Noti where it has one.
     static GameObject Panel<T>(string path, string name, Action<T, GameObject> fill) where T : Component
     {
         return Prefab(path, name, r =>
@@ -52,7 +60,9 @@ public static class SelectMapScene
             T c = r.AddComponent<T>();
             GameObject b = Obj("board", r);
             if (typeof(T).GetField("board") != null) Set(c, "board", b);
-            if (typeof(T).GetField("btnclose") != null) Set(c, "btnclose", Add<BoxCollider>("btnClose", b));
+            BoxCollider close = Add<BoxCollider>("btnClose", b);
+            if (typeof(T).GetField("btnclose") != null) Set(c, "btnclose", close);
+            if (typeof(T).GetMethod("OnclickClose", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) Button(r, "OnclickClose", close);
             if (typeof(T).GetField("Noti") != null) Set(c, "Noti", Scenes.Noti);
             fill(c, b);
         });
@@ -80,6 +90,7 @@ public static class SelectMapScene
             c.systemStar = Obj("stars", r);
             c.star = Many(5, i => Sprite("star" + i, c.systemStar));
             c.imgTicked = Off(Obj("ticked", r));
+            Button(r, "OnclickItem", r);
         });
     }
 
@@ -96,6 +107,7 @@ public static class SelectMapScene
             HeroRow(h.gameObject, out h.spriteFrame, out h.spriteHr, out h.textMeshLevel, out h.textMeshNameHero, out h.battle);
             h.spriteSkills = Many(3, j => Sprite("skill" + j, h));
             h.lockSkills = Many(3, j => Obj("lock" + j, h));
+            Button(c, "OnclickHeroes", h, i);
             return h.gameObject;
         }));
         Panel<InfoHeroesController>("SelectMap/InfoHeroes", "InfoHeroes", (c, b) =>
@@ -114,8 +126,11 @@ public static class SelectMapScene
             string[] stat = { "attack", "speed", "crit", "armorPen" };
             c.textMeshInfo = Many(4, j => Text(stat[j], b));
             c.textMeshInfoNext = Many(4, j => Text(stat[j] + "Next", b));
-            c.btnUpgrade = Obj("btnUpgrade", b).transform;
-            c.btnEvovel = Obj("btnEvolve", b).transform;
+            c.btnUpgrade = Button(c, "OnclickUpgradeLevelHr", "btnUpgrade", b).transform;
+            c.btnEvovel = Button(c, "OnclickEvolve", "btnEvolve", b).transform;
+            Button(c, "OnclickBack", "btnBack", b);
+            Button(c, "OnclickNext", "btnNext", b);
+            Button(c, "OnclickUpgradeSkill", "btnSkills", c.allSkill);
             c.skeletonHeroes = Add<SkeletonAnimation>("hero", b);
         });
         Panel<UpgradeSkillController>("SelectMap/UpgradeSkill", "UpgradeSkill", (c, b) =>
@@ -126,7 +141,11 @@ public static class SelectMapScene
             c.textMeshDesSkill = Many(3, j => Text("des", row[j]));
             c.textMeshLevelSkill = Many(3, j => Text("level", row[j]));
             c.btnUpgrade = Many(3, j => Add<BoxCollider>("btnUpgrade", row[j]));
-            foreach (BoxCollider x in c.btnUpgrade) x.enabled = false;
+            for (int j = 0; j < 3; j++)
+            {
+                c.btnUpgrade[j].enabled = false;
+                Button(c, "OnclickUpgrade", c.btnUpgrade[j], j);
+            }
             c.textMeshprice = Many(3, j => Text("price", c.btnUpgrade[j]));
             c.lockSkills = Many(3, j => Obj("lock", row[j]));
         });
@@ -143,6 +162,9 @@ public static class SelectMapScene
             c.textMeshNameSkill = Text("name", b);
             c.textmeshDes = Text("des", b);
             c.textMeshUpgrade = Text("upgrade", b);
+            for (int i = 0; i < 16; i++) Button(c, "OnclickTalent", c.posIconSkillTree[i], i);
+            Button(c, "OnclickUpgrade", "btnUpgrade", b);
+            Button(c, "OnclickReset", "btnReset", b);
         });
 
         // 2: totems
@@ -153,6 +175,8 @@ public static class SelectMapScene
             c.Selected = Sprite("selected", b).gameObject;
             c.textMeshDesTotem = Text("des", b);
             c.textMeshPrice = Text("price", b);
+            for (int i = 0; i < 6; i++) Button(c, "OnclickTotem", c.posTotem[i], i);
+            Button(c, "OnclickUpgradeTotem", "btnUpgrade", b);
         });
 
         // 3: castle
@@ -165,7 +189,7 @@ public static class SelectMapScene
             c.textMeshIncrease = Many(3, i => Text(stat[i] + "Gain", c.Next));
             c.textMeshPrice = Text("price", b);
             c.PosEff = Obj("posEff", b).transform;
-            c.btnUpgrade = Obj("btnUpgrade", b).transform;
+            c.btnUpgrade = Button(c, "OnclickUpgrade", "btnUpgrade", b).transform;
         });
 
         // 4: equipment, the hero's equip popup, its bag and the item upgrade
@@ -176,15 +200,19 @@ public static class SelectMapScene
             HeroRow(h.gameObject, out h.spriteFrame, out h.spriteHr, out h.textMeshLevel, out h.textMeshNameHero, out h.battle);
             h.Item = rowTile;
             h.BG_Item = Many(6, j => Obj("slot" + j, h));
+            Button(c, "OnclickHeroes", h, i);
             return h;
         }));
         Prefab("SelectMap/InfoEquipItem", "EquipItem", r =>
         {
             InfoEquipItemController c = r.AddComponent<InfoEquipItemController>();
             c.Item = tile;
-            c.BG_Item = Many(6, i => Obj("slot" + i, r));
+            c.BG_Item = Many(6, i => Button(r, "OnclickBoxItem", Obj("slot" + i, r), i));
             c.Info = Off(Obj("info", r));
             ItemInfo(c.Info, out c.spriteBG, out c.SpriteIconInfo, out c.starsInfo, out c.textMeshNameItemInfo, out c.textMeshDesItemInfo);
+            Button(r, "OnclickTakeOff", "btnTakeOff", c.Info);
+            Button(r, "OnclickUpgrade", "btnUpgrade", c.Info);
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/BagItem", "BagItem", r =>
         {
@@ -195,6 +223,8 @@ public static class SelectMapScene
             c.Selected = Off(Sprite("selected", r).gameObject);
             c.Info = Off(Obj("info", r));
             ItemInfo(c.Info, out c.spriteBG, out c.SpriteIconInfo, out c.starsInfo, out c.textMeshNameItemInfo, out c.textMeshDesItemInfo);
+            Button(r, "OnclickEquip", "btnEquip", c.Info);
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/UpgradeItem", "UpgradeItem", r =>
         {
@@ -205,6 +235,10 @@ public static class SelectMapScene
             c.BG_ItemUpgrade = Sprite("bg", r);
             c.IconItemUpgrade = Sprite("icon", r);
             c.Stars = Many(5, i => Sprite("star" + i, r));
+            Button(r, "OnclickBoxItemDedication", "btnDedication", r);
+            Button(r, "OnclickUpgradeByCoin", "btnCoin", r);
+            Button(r, "OnclickUpgradeByDiamond", "btnDiamond", r);
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/BagItemUpgrade", "BagItemUpgrade", r =>
         {
@@ -212,6 +246,7 @@ public static class SelectMapScene
             c.Scroll = r.AddComponent<tk2dUIScrollableArea>();
             c.ItemBagUpgrade = pick;
             c.BG_ItemUpgrade = Obj("items", r).transform;
+            Button(r, "OnclickOk", "btnOk", r);
         });
 
         // 5: chests
@@ -228,7 +263,8 @@ public static class SelectMapScene
             c.BGHero2 = Obj("banner2", b, 7f, 0f);
             c.BGHero3 = Obj("banner3", b, 7f, 0f);
             c.curPage = Obj("page", b, -0.2f, -2f);
-            c.pointOneTime = Obj("btnOneTime", b).transform;
+            c.pointOneTime = Button(c, "OnclickOpen", "btnOneTime", b, 0).transform;
+            Button(c, "OnclickOpen", "btnTenTimes", b, 1);
             c.pointClose = c.btnclose.transform;
         });
         Prefab("SelectMap/BonusChest", "BonusChest", r =>
@@ -243,6 +279,8 @@ public static class SelectMapScene
             c.textMeshBtn = Text("label", c.Btn);
             c.ItemBonus = bonus;
             c.Noti = Scenes.Noti;
+            Button(r, "OnclickOK", c.Point);
+            Button(r, "OnclickBtn", c.Btn);
         });
 
         // 6: missions
@@ -260,15 +298,20 @@ public static class SelectMapScene
                 m.texhMeshnameMission = Text("name", m);
                 m.textMeshProgress = Text("progress", m);
                 m.texhMeshCoin = Text("reward", m);
-                m.buttonReceive = Btn("btnReceive", m);
+                m.buttonReceive = Button(m, "OnclickReceive", "btnReceive", m);
                 m.textMeshReceive = Text("label", m.buttonReceive);
                 return m;
             });
         });
 
         // Opened from the map's other buttons
-        Panel<SystemShopController>("SelectMap/Shop", "Shop", (c, b) => c.spriteCoin = Many(3, i => Sprite("offer" + i, b)));
-        Panel<GetItemController>("SelectMap/GetItem", "GetItem", (c, b) => { });
+        Panel<SystemShopController>("SelectMap/Shop", "Shop", (c, b) =>
+        {
+            c.spriteCoin = Many(3, i => Sprite("offer" + i, b));
+            for (int i = 0; i < 3; i++) Button(c, "OnclickBuy", c.spriteCoin[i], i);
+            Button(c, "RestorePurchase", "btnRestore", b);
+        });
+        Panel<GetItemController>("SelectMap/GetItem", "GetItem", (c, b) => Button(c, "OnclickGetItem", "btnGetItem", b));
         GameObject got = Prefab(null, "Equip", r =>
         {
             ItemGet c = r.AddComponent<ItemGet>();
@@ -284,6 +327,7 @@ public static class SelectMapScene
             c.Point = Add<BoxCollider>("rewards", r).transform;
             c.Point.GetComponent<BoxCollider>().enabled = false;
             c.ItemGet = got;
+            Button(r, "OnclickOK", c.Point);
         });
         Prefab("SelectMap/SignIn", "SignIn", r =>
         {
@@ -291,27 +335,33 @@ public static class SelectMapScene
             c.posBonus = Many(14, i => Obj("day" + (i + 1), r, i % 7 * 1f, -(i / 7) * 1.2f).transform);
             c.imgReceived = Many(14, i => Off(Obj("received", c.posBonus[i])));
             c.Selected = Obj("selected", r);
-            c.btnReceive = Btn("btnReceive", r);
+            c.btnReceive = Button(r, "OnclickReceive", "btnReceive", r);
             c.textMeshbtnReceive = Text("label", c.btnReceive, "Receive");
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/MonthCard", "MonthCard", r =>
         {
             MonthCardController c = r.AddComponent<MonthCardController>();
-            c.btnBuy = Many(2, i => Btn("card" + i, r));
+            c.btnBuy = Many(2, i => Button(r, "OnclickBtnBuy", "card" + i, r, i));
             c.textMeshBuy = Many(2, i => Text("label", c.btnBuy[i]));
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/Dragon", "Dragon", r =>
         {
             SelectStageDragon c = r.AddComponent<SelectStageDragon>();
             c.textMeshLevel = Text("stage", r);
-            c.btnUpgrade = Btn("btnStart", r);
+            c.btnUpgrade = Button(r, "OnclickStart", "btnStart", r);
             c.txtCostReset = Text("resetCost", r);
+            Button(r, "OnClickResetDragon", "btnReset", r);
+            Button(r, "OnclickClose", "btnClose", r);
         });
         Prefab("SelectMap/SystemGift", "GiftVideo", r =>
         {
             SystemGiftController c = r.AddComponent<SystemGiftController>();
             c.bonusSoul = Off(Obj("soul", r, typeof(tk2dSprite)));
             c.bonusDiamond = Off(Obj("diamond", r));
+            Button(r, "OnclickWatch", "btnWatch", r);
+            Button(r, "OnclickClose", "btnClose", r);
         });
 
         // Battle setup, opened from a stage, and its packs
@@ -326,6 +376,7 @@ public static class SelectMapScene
                 h.boxHero = h.gameObject.AddComponent<BoxCollider>();
                 h.imgLock = Obj("lock", h);
                 h.stars = Many(5, j => Sprite("star" + j, h));
+                Button(c, "OnclickPickHero", h, i);
                 return h.gameObject;
             });
             c.imageTickUnit = Many(11, i => Off(Obj("tick", card[i])));
@@ -336,15 +387,26 @@ public static class SelectMapScene
                 u.spriteFrame = u.gameObject.AddComponent<tk2dSprite>();
                 u.spriteHero = Sprite("icon", u);
                 u.textMeshlevel = Text("level", u);
+                Button(c, "OnclickHeroesSelected", u, i);
                 return u.gameObject;
             });
             c.pointHeroWin = card[0].transform;
             c.pointHeroZeus = card[1].transform;
-            c.pointBattle = Obj("btnStart", b).transform;
-            c.Packs = new[] { Obj("btnPackMirana", b, -1f, -2f), Obj("btnPackMiss", b, 1f, -2f) };
+            c.pointBattle = Button(c, "OnclickStart", "btnStart", b).transform;
+            c.Packs = new[] { Button(c, "OnclickPackMirana", Obj("btnPackMirana", b, -1f, -2f)), Button(c, "OnclickPackMiss", Obj("btnPackMiss", b, 1f, -2f)) };
         });
-        Prefab("SelectMap/packMirana", "PackMirana", r => r.AddComponent<SystemPackController>().typePack = 0);
-        Prefab("SelectMap/packMiss", "PackMiss", r => r.AddComponent<SystemPackController>().typePack = 1);
+        Pack("SelectMap/packMirana", "PackMirana", 0);
+        Pack("SelectMap/packMiss", "PackMiss", 1);
+    }
+
+    static void Pack(string path, string name, int type)
+    {
+        Prefab(path, name, r =>
+        {
+            r.AddComponent<SystemPackController>().typePack = type;
+            Button(r, "OnclickBuyPack", "btnBuy", r);
+            Button(r, "OnclickClose", "btnClose", r);
+        });
     }
 
     // An item's details: background, icon, five stars, name and description.

@@ -96,9 +96,10 @@ namespace GoogleMobileAds.Api
 			return loaded;
 		}
 
-		// Shown to the end and closed.
+		// Shown to the end and closed; a line on the console tells it.
 		public void Show()
 		{
+			UnityEngine.Debug.Log("InterstitialAd: shown");
 			loaded = false;
 		}
 	}

@@ -43,6 +43,10 @@ namespace UnityEngine
         // Sends OnApplicationPause(paused) to the live scripts, as when the app goes to and from the background.
         public static void Pause(bool paused) => Engine.Broadcast("OnApplicationPause", paused, true);
 
+        // Holds one touch at a screen point (moving), or lifts it (null).
+        public static void Touch(Vector2? position) =>
+            Input.touches = position.HasValue ? new[] { new Touch { position = position.Value, phase = TouchPhase.Moved } } : new Touch[0];
+
         public static void Reset() => Engine.Reset();
     }
 
@@ -301,6 +305,7 @@ namespace UnityEngine
             doomed.Clear();
             Physics2D.Clear();
             PlayerPrefs.prefs = null;
+            Input.touches = new Touch[0];
             pendingScene = -1;
             sceneName = "";
             Time.time = Time.deltaTime = Time.timeSinceLevelLoad = 0;

@@ -30,14 +30,14 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    // The host plays by taps (SendMessage): no touch, no button, the mouse at the origin.
+    // One touch at most, which the host holds (UnityHost.Touch); as in Unity, the mouse follows it and its button is down while it lasts.
     public static class Input
     {
-        static readonly Touch[] touches = new Touch[0];
-        public static Vector3 mousePosition => Vector3.zero;
+        internal static Touch[] touches = new Touch[0];
+        public static Vector3 mousePosition => touches.Length > 0 ? (Vector3)touches[0].position : Vector3.zero;
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
-        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButton(int button) => button == 0 && touches.Length > 0;
     }
 
     // Orthographic: the screen's height spans 2 * orthographicSize world units, centred on the camera.

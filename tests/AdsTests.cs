@@ -9,11 +9,12 @@ public class AdsTests : GameTest
     public void GiftVideoGrants35DiamondsOrTwoSoulStones()
     {
         GameManager.levelHero[4] = 1;
-        Map();
-        Assert.True(Shown("btnGift"));
         var seen = new HashSet<bool>();
         for (int i = 0; i < 10 && seen.Count < 2; i++)
         {
+            // The button hides once used, until the map opens again.
+            Map();
+            Assert.True(Shown("btnGift"));
             Tap("SelectMap", "OnclickGiftVideo");
             SystemGiftController gift = Find<SystemGiftController>();
             bool diamond = Shown(gift.bonusDiamond);

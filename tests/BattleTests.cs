@@ -132,6 +132,35 @@ public class BattleTests : GameTest
         Assert.Equal("SelectMap", Scene);
     }
 
+    // The angle, in degrees, of a rotation about the z axis.
+    static float Angle(Quaternion q) => 2f * Mathf.Atan2(q.z, q.w) * Mathf.Rad2Deg;
+
+    [Fact]
+    public void WithAutoAimOffATouchInFrontOfTheCastleAimsTheCrossbowAndItsBolts()
+    {
+        Battle(0);
+        Tap("UIGamePlay", "ChangeAuto");
+        CrossbowController bow = Find<CrossbowController>();
+        // Screen (1000, 600) is the world's (5, 3.33), up and ahead of the crossbow at (-2.9, -0.2).
+        Program.Touch(new Vector2(1000f, 600f), new Vector2(1000f, 600f));
+        Assert.Equal(Mathf.Atan2(3.533f, 8.2f) * Mathf.Rad2Deg, Angle(bow.transform.rotation), 1);
+        // The next bolt, a frame after it leaves.
+        GameObject[] before = Object.FindObjectsOfType<GameObject>();
+        GameObject bolt = null;
+        for (int i = 0; i < 90 && bolt == null; i++)
+        {
+            UnityHost.Frame();
+            bolt = Object.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == "Arrow(Clone)" && !before.Contains(g));
+        }
+        UnityHost.Frame();
+        Vector2 v = bolt.GetComponent<Rigidbody2D>().velocity;
+        Assert.Equal(Mathf.Atan2(3.533f, 7.9f) * Mathf.Rad2Deg, Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg, 1);
+
+        // Behind the castle (x -4.7) a touch leaves the aim.
+        Program.Touch(new Vector2(300f, 100f), new Vector2(300f, 100f));
+        Assert.Equal(Mathf.Atan2(3.533f, 8.2f) * Mathf.Rad2Deg, Angle(bow.transform.rotation), 1);
+    }
+
     [Fact]
     public void GoblinMineAndADragonStageAreWon()
     {

@@ -28,6 +28,11 @@ public class MapTests : GameTest
         Assert.True(Shown("Stage21"));
         Assert.False(Shown("Stage22"));
         Assert.Equal(Find("Stage21").transform.position.x, Camera.main.transform.position.x);
+        // A drag off the stages scrolls the map the other way, no further than its left end.
+        Program.Touch(new Vector2(10f, 500f), new Vector2(1270f, 500f));
+        Assert.Equal(-0.2f, Camera.main.transform.position.x);
+        Program.Touch(new Vector2(900f, 500f), new Vector2(300f, 500f));
+        Assert.Equal(-0.2f + 600f * 10f / 720f, Camera.main.transform.position.x, 3);
         Assert.Equal(Find("Stage21").transform.position.x - 0.15f, Find("IconBattle").transform.position.x, 3);
         Assert.True(Shown("redCastle"));
         Assert.True(Shown("redMission"));
@@ -113,6 +118,7 @@ public class MapTests : GameTest
     {
         GameManager.key_Pack = new[] { 1, 1 };
         GameManager.allHeroBattle = new[] { 0, 1, 2, 3 };
+        GameManager.levelHero[4] = 1;
         Map(5);
         Tap("Stage1", "OnclickMyseft");
         Assert.Equal(-0.3f, Find<SystemBattleController>().board.transform.localPosition.y);

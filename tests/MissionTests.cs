@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,23 @@ public class MissionTests : GameTest
         Assert.Equal(500, GameManager.totalCoin);
         Assert.Equal(new[] { 2, 1, 1, 1 }, GameManager.receive);
         Assert.False(Shown("redMission"));
+    }
+
+    [Fact]
+    public void AClaimBeforeItsTargetIsRefused()
+    {
+        GameManager.progressMission[3] = 2;
+        Map(2);
+        Tap("SelectMap", "OnclickBtnLower", 6);
+        TextWriter stdout = System.Console.Out;
+        StringWriter console = new StringWriter();
+        System.Console.SetOut(console);
+        Assert.False(Program.Tap("Mission3", "OnclickReceive", 0));
+        System.Console.SetOut(stdout);
+        Assert.Contains("refused: Mission3 OnclickReceive", console.ToString());
+        Assert.Equal(0, GameManager.totalDiamond);
+        Assert.Equal(0, GameManager.receive[3]);
+        Assert.Equal("Progress : 2 / 5", Row(3).textMeshProgress.text);
     }
 
     [Fact]
