@@ -1,6 +1,5 @@
 // The map scene and the panels and popups that it opens.
 using System;
-using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using static Build;
@@ -62,7 +61,7 @@ public static class SelectMapScene
             if (typeof(T).GetField("board") != null) Set(c, "board", b);
             BoxCollider close = Add<BoxCollider>("btnClose", b);
             if (typeof(T).GetField("btnclose") != null) Set(c, "btnclose", close);
-            if (typeof(T).GetMethod("OnclickClose", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) Button(r, "OnclickClose", close);
+            Button(r, "OnclickClose", close);
             if (typeof(T).GetField("Noti") != null) Set(c, "Noti", Scenes.Noti);
             fill(c, b);
         });
