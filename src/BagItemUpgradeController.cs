@@ -21,9 +21,8 @@ public class BagItemUpgradeController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lists only unused bag items in a 4-column grid of 1.2-unit cells. The content always gets
-	/// one extra row, for example 5 items gives 5/4+1 = 2 rows = 2.4, and 4 items also gives 2
-	/// rows.
+	/// Lists only unused bag items in a 4-column grid of 1.2-unit cells. The content gets the rows
+	/// that the items fill, for example 5 items give (5+3)/4 = 2 rows = 2.4, and 4 items 1 row.
 	/// </summary>
 	private void ShowItem()
 	{
@@ -34,7 +33,7 @@ public class BagItemUpgradeController : MonoBehaviour
 				this.InstanceItem(i);
 			}
 		}
-		int num = this.count / 4 + 1;
+		int num = (this.count + 3) / 4;
 		this.Scroll.ContentLength = 1.2f * (float)num;
 	}
 

@@ -41,6 +41,7 @@ public class HeroesBattleGameplay : MonoBehaviour
     public int typeHeroes;
     int randomAtk;
     int count;
+    int countHit;
     int damageHero;
     int curDmg;
     int damageReduce;
@@ -215,7 +216,7 @@ public class HeroesBattleGameplay : MonoBehaviour
             current_time = 0;
         }
         // This runs on every completed animation, looping stand included. It also clears count,
-        // which the attack2 sound guard and the hero-6 hit chain both use.
+        // which the attack2 sound guard uses.
         count = 0;
         isSkill = false;
         isattack = false;
@@ -249,6 +250,8 @@ public class HeroesBattleGameplay : MonoBehaviour
                 }else {
                     KillAllEnemy(0);
                 }
+                // Item 4's fivefold damage is for this attack2 alone.
+                damageHero = curDmg;
             }
         }else {
             switch (typeHeroes) {
@@ -390,12 +393,12 @@ public class HeroesBattleGameplay : MonoBehaviour
     }
 
     /// <summary>
-    /// The wait lets the visual volley start before the hits land. count is reset here because
+    /// The wait lets the visual volley start before the hits land. countHit is reset here because
     /// ShowSkillMissforTurn uses it as its counter.
     /// </summary>
     IEnumerator CauseDmgAndSock(){
         yield return new WaitForSeconds(0.15f);
-        count = 0;
+        countHit = 0;
         ShowSkillMissforTurn();
     }
     /// <summary>
@@ -407,11 +410,11 @@ public class HeroesBattleGameplay : MonoBehaviour
         KillAllEnemy(1);
     }
     /// <summary>
-    /// Calls itself every 0.1 s while count is below 5, giving 5 hits over about 0.4 s.
+    /// Calls itself every 0.1 s while countHit is below 5, giving 5 hits over about 0.4 s.
     /// </summary>
     void ShowSkillMissforTurn(){
-        if (count < 5){
-            count++;
+        if (countHit < 5){
+            countHit++;
             KillAllEnemy(0);
             Invoke("ShowSkillMissforTurn", 0.1f);
         }else {

@@ -703,6 +703,10 @@ public class InfoHeroesController : MonoBehaviour
 		this.textMeshInfo[3].text = Math.Round((double)this.arp, 4).ToString();
 		if (GameManager.levelHero[this.idHr] < 100)
 		{
+			for (int i = 0; i < this.textMeshInfoNext.Length; i++)
+			{
+				this.textMeshInfoNext[i].gameObject.SetActive(true);
+			}
 			// The next-level preview uses only the level-table difference. Star and item bonuses
 			// are left out because a level-up does not change them, but the attack talent
 			// percentage still applies.
@@ -877,7 +881,7 @@ public class InfoHeroesController : MonoBehaviour
 			this.ShowNotifice(9);
 		}
 		// During tutorial step 6, the arrow moves on to the close button.
-		if (GameManager.Tutorial == 6)
+		if (GameManager.Tutorial == 6 && this._tutorial != null)
 		{
 			this._tutorial.transform.position = this.btnclose.gameObject.transform.position;
 		}

@@ -93,6 +93,8 @@ public class LoginDialog : MonoBehaviour
         if (w.error != null)
         {
             PlayerPrefs.SetInt("login", 0);
+            _loadingDialog.SetActive(false);
+            DialogManager.ShowMessageDialog("Please check your connection and try again!");
         }
         else
         {
@@ -108,6 +110,8 @@ public class LoginDialog : MonoBehaviour
         if (w.error != null)
         {
             Debug.Log("Loi lay diu lieu"+w.error);
+            _loadingDialog.SetActive(false);
+            DialogManager.ShowMessageDialog("Please check your connection and try again!");
         }
         else if (w.text == "0")
         {

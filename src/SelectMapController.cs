@@ -91,8 +91,7 @@ public class SelectMapController : MonoBehaviour
 
     IEnumerator SetRefreshNewDay()
     {
-        // Device clock is the fallback. If TryParse fails it writes DateTime.MinValue, whose
-        // DayOfYear is 1.
+        // Device clock is the fallback, kept when the time can't be parsed.
         DateTime timeNow = DateTime.Now;
         WWW www = new WWW(OnlineTimeUrl);
         while (!www.isDone)
@@ -101,10 +100,13 @@ public class SelectMapController : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
         }
 
-        if (string.IsNullOrEmpty(www.error) || !string.IsNullOrEmpty(www.text))
+        if (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
         {
             TimeApi x = JsonUtility.FromJson<TimeApi>(www.text);
-            DateTime.TryParse(x.time_zone.current_time, out timeNow);
+            if (DateTime.TryParse(x.time_zone.current_time, out DateTime timeOnline))
+            {
+                timeNow = timeOnline;
+            }
                 
             // BonusSignIn holds 0, 1 or 2 per slot. A row ending in 2 is cleared to all 0 first.
             // Then the first 0 becomes 1, unless a 1 comes before it. Examples: {2,0,0,0} becomes

@@ -97,9 +97,9 @@ public class SystemBagItemController : MonoBehaviour
                 }
             }
         }
-        // Rows are count / 4 + 1, one cell being 1.2 high. Examples: 7 items give 2 rows, 8 items
-        // give 3.
-        int y = count / 4 + 1;
+        // Rows are count / 4 rounded up, one cell being 1.2 high. Examples: 7 and 8 items give 2
+        // rows, 9 give 3.
+        int y = (count + 3) / 4;
         Scroll.ContentLength = 1.2f * y;
     }
     private void InstanceItem(int idB)

@@ -122,7 +122,7 @@ public class SystemBattleController : MonoBehaviour {
         }
         checkPicked();
         // During tutorial steps 0 and 2, any pick or unpick moves the arrow to the battle button.
-        if (GameManager.Tutorial == 0 || GameManager.Tutorial == 2)
+        if ((GameManager.Tutorial == 0 || GameManager.Tutorial == 2) && _tutorial != null)
         {
             _tutorial.GetComponent<TutorialController>().SetArrow(1);
             _tutorial.transform.position = new Vector3(pointBattle.position.x, pointBattle.position.y, -2f);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -97,6 +98,34 @@ public class BattleRuleTests : GameTest
         c.get_hit(2000);
         UnityHost.Run(3.5f);
         Assert.Single(Object.FindObjectsOfType<SystemLoseController>());
+    }
+
+    // The hero's bullets hold two damages: its own and, on the attack2 that the item makes stronger, five times that and more.
+    [Fact]
+    public void AnItemOfType4MakesOneAttack2FiveTimesAsStrong()
+    {
+        Load("Menu");
+        DataController.ItemBags.Add(ItemController.Create(7, 4, 1, 1));
+        DataController.GetListBagByIDHero(0).IDItem1 = 7;
+        GameManager.levelStarHero[0] = 5;
+        Battle(0);
+        GameManager.DodgeCastle = 100;
+        NewEnemy(int.MaxValue, 0);
+        HeroesBattleGameplay hero = Find<HeroesBattleGameplay>();
+        HashSet<int> damage = new HashSet<int>();
+        string next = "attack2";
+        // Until the bullet of the attack that follows the attack2 is out.
+        for (int frame = 0, after = 0; frame < 3000 && after < 25; frame++)
+        {
+            UnityHost.Frame();
+            if (hero.skeletonHeroes.AnimationName == next) next = next == "attack2" ? "attack" : null;
+            if (next == null) after++;
+            foreach (BulletController b in Object.FindObjectsOfType<BulletController>())
+                if (b.name == "Bullet(Clone)") damage.Add(b.damageBl);
+        }
+        Assert.Null(next);
+        Assert.Equal(2, damage.Count);
+        Assert.True(damage.Max() >= 5 * damage.Min());
     }
 
     // Talent 12's bonus coins without talent 11, the Golden totem on top, talent 15's diamonds on both screens.

@@ -7,6 +7,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -57,6 +59,30 @@ public abstract class GameTest : IDisposable
         Console.SetError(stderr);
         try { Directory.Delete(UnityHost.DataPath, true); } catch (IOException) { }
         Assert.Equal("", errors.ToString());
+    }
+
+    // In place of the server stand-in, until disposed: each request gets answer(its method) as status and body.
+    protected static HttpListener Serve(Func<string, (int, string)> answer)
+    {
+        HttpListener l = new HttpListener();
+        l.Prefixes.Add(UnityHost.ServerBase + "/");
+        l.Start();
+        Task.Run(async () =>
+        {
+            try
+            {
+                while (true)
+                {
+                    HttpListenerContext c = await l.GetContextAsync();
+                    (int status, string body) = answer(c.Request.HttpMethod);
+                    c.Response.StatusCode = status;
+                    c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(body));
+                    c.Response.Close();
+                }
+            }
+            catch (Exception) { }
+        });
+        return l;
     }
 
     protected static string Scene => SceneManager.GetActiveScene().name;

@@ -49,6 +49,7 @@ public class HeroTests : GameTest
         Assert.True(Shown(c.LockHeroes));
         Assert.Equal("Lv: 1", c.textMeshLevel.text);
         Tap("InfoHeroes", "OnclickBack");
+        Assert.True(Shown(c.textMeshInfoNext[0].gameObject));
         Tap("InfoHeroes", "OnclickBack");
         Assert.Equal(10, c.idHr);
         Assert.Equal("TraxexCard", c.spriteHr.CurrentSprite.name);

@@ -38,6 +38,27 @@ public class LoginTests : GameTest
     }
 
     [Fact]
+    public void ASaveServerThatFailsShowsAMessageAndClosesTheLoading()
+    {
+        UnityHost.PlayerId = "alice";
+        Load("Menu");
+        GameObject loading = Find<LoginDialog>()._loadingDialog;
+        Tap("LoginDialog", "LoginWithGoogle");
+        Assert.Equal("Please check your connection and try again!", Text("message"));
+        Assert.False(Shown(loading));
+
+        // The save is read, but creating the user fails.
+        using (Serve(method => method == "GET" ? (200, "0") : (500, "")))
+        {
+            Tap("LoginDialog", "LoginWithFacebook");
+        }
+        Assert.Equal(0, PlayerPrefs.GetInt("login"));
+        Assert.Equal(2, Object.FindObjectsOfType<MessagePopup>().Length);
+        Assert.False(Shown(loading));
+        Assert.Equal("Menu", Scene);
+    }
+
+    [Fact]
     public void FailedSignInShowsAMessageAndAGuestUploadsNothing()
     {
         GameServer.Start();

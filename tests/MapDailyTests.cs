@@ -52,6 +52,11 @@ public class MapDailyTests : GameTest
         GameServer.Stop();
         Map();
         Assert.Equal(0, GameManager._saveDay);
+        using (Serve(method => (500, "<html>Server error</html>")))
+        {
+            Map();
+        }
+        Assert.Equal(0, GameManager._saveDay);
 
         GameServer.Start();
         GameManager.Tutorial = 3;
