@@ -70,6 +70,12 @@ public class SystemWinController : MonoBehaviour {
         EventManager.RegisterListener("WatchAds", DoubleGold);
 	}
 
+    // A destroyed screen's listener would credit the gold again on the next screen's video.
+    void OnDestroy()
+    {
+        EventManager.RemoveListener("WatchAds", DoubleGold);
+    }
+
     void InstanceSoulHero()
     {
         for (int i = 0; i < GameManager.SoulDrop.Length; i++)
