@@ -33,8 +33,8 @@ public class BagItemUpgradeController : MonoBehaviour
 				this.InstanceItem(i);
 			}
 		}
-		int num = (this.count + 3) / 4;
-		this.Scroll.ContentLength = 1.2f * (float)num;
+		int rowCount = (this.count + 3) / 4;
+		this.Scroll.ContentLength = 1.2f * rowCount;
 	}
 
 	/// <summary>
@@ -43,15 +43,15 @@ public class BagItemUpgradeController : MonoBehaviour
 	/// </summary>
 	private void InstanceItem(int idB)
 	{
-		int num = this.count % 4;
-		int num2 = this.count / 4;
+		int column = this.count % 4;
+		int row = this.count / 4;
 		this.item = DataController.GetListItemBagByID(DataController.ItemBags[idB].ItemID);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.ItemBagUpgrade) as GameObject;
-		gameObject.transform.parent = this.BG_ItemUpgrade;
-		gameObject.transform.localPosition = new Vector3(0.6f + 1.2f * (float)num, -0.6f - 1.2f * (float)num2, 0f);
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.GetComponent<InfoItemController>()._Info = base.gameObject;
-		gameObject.GetComponent<InfoItemController>().SetData(this.item);
+		GameObject itemTile = UnityEngine.Object.Instantiate(this.ItemBagUpgrade);
+		itemTile.transform.parent = this.BG_ItemUpgrade;
+		itemTile.transform.localPosition = new Vector3(0.6f + 1.2f * column, -0.6f - 1.2f * row, 0f);
+		itemTile.transform.localScale = Vector3.one;
+		itemTile.GetComponent<InfoItemController>()._Info = base.gameObject;
+		itemTile.GetComponent<InfoItemController>().SetData(this.item);
 		this.count++;
 	}
 

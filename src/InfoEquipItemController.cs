@@ -102,11 +102,11 @@ public class InfoEquipItemController : MonoBehaviour
         textMeshDesItemInfo.text = string.Format(GameManager.desWeapon[t], args);
         textMeshDesItemInfo.Commit();
         // Five levels per star colour, 1 to 5 stars of it.
-        int y = item.LevelItem % 5 == 0 ? 5 : item.LevelItem % 5;
-        for (int z = 0; z < starsInfo.Length; z++)
+        int starCount = item.LevelItem % 5 == 0 ? 5 : item.LevelItem % 5;
+        for (int i = 0; i < starsInfo.Length; i++)
         {
-            starsInfo[z].gameObject.SetActive(z < y);
-            starsInfo[z].SetSprite(colorStar[(item.LevelItem - 1) / 5]);
+            starsInfo[i].gameObject.SetActive(i < starCount);
+            starsInfo[i].SetSprite(colorStar[(item.LevelItem - 1) / 5]);
         }
     }
 

@@ -97,18 +97,18 @@ public class InfoItemController : MonoBehaviour
 	{
 		// Toggles this item's id in the upgrade list. No more than five ids are added.
 		{
-			bool flag = false;
+			bool wasTicked = false;
 			for (int i = 0; i < GameManager.idItemUpgrade.Count; i++)
 			{
 				if (GameManager.idItemUpgrade[i] == this.Items.ItemID)
 				{
 					GameManager.idItemUpgrade.Remove(this.Items.ItemID);
 					this.imgTicked.SetActive(false);
-					flag = true;
+					wasTicked = true;
 					break;
 				}
 			}
-			if (!flag && GameManager.idItemUpgrade.Count < 5)
+			if (!wasTicked && GameManager.idItemUpgrade.Count < 5)
 			{
 				GameManager.idItemUpgrade.Add(this.Items.ItemID);
 				this.imgTicked.SetActive(true);
@@ -123,18 +123,18 @@ public class InfoItemController : MonoBehaviour
 		this.SetBg(it.TypeOfItem);
 		// Five levels per star colour. Level 7 gives colour (7-1)/5 = 1 with 7%5 = 2 stars, and
 		// level 10 gives colour 1 with 5 stars. colorStar covers levels 1 to 20.
-		int num = (it.LevelItem - 1) / 5;
-		int num2 = it.LevelItem % 5;
-		if (num2 == 0)
+		int colorIndex = (it.LevelItem - 1) / 5;
+		int starCount = it.LevelItem % 5;
+		if (starCount == 0)
 		{
-			num2 = 5;
+			starCount = 5;
 		}
 		for (int i = 0; i < this.star.Length; i++)
 		{
-			if (i < num2)
+			if (i < starCount)
 			{
 				this.star[i].gameObject.SetActive(true);
-				this.star[i].SetSprite(this.colorStar[num]);
+				this.star[i].SetSprite(this.colorStar[colorIndex]);
 			}
 			else
 			{

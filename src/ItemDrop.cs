@@ -68,17 +68,17 @@ public class ItemDrop : MonoBehaviour
 	{
 		// type picks an eight-wide band starting at 11. Type 2 gives 11 to 18 and type 3 gives 19
 		// to 26, since the upper bound is exclusive.
-		int num = 11 + (this.type - 2) * 8;
-		int num2 = 11 + (this.type - 1) * 8;
-		int num3 = UnityEngine.Random.Range(num, num2);
-		this.ItemsDrop = DataController.GetInfoItemByType(num3);
+		int firstType = 11 + (this.type - 2) * 8;
+		int endType = 11 + (this.type - 1) * 8;
+		int itemType = UnityEngine.Random.Range(firstType, endType);
+		this.ItemsDrop = DataController.GetInfoItemByType(itemType);
 		// The new bag item takes countListItem as its id, and the counter is bumped right after so
 		// ids stay distinct.
-		ItemController item = ItemController.Create(GameManager.countListItem, num3, 1, 0);
+		ItemController item = ItemController.Create(GameManager.countListItem, itemType, 1, 0);
 		GameManager.countListItem++;
 		DataController.ItemBags.Add(item);
 		// Records the rolled type in the list of dropped items.
-		GameManager.idItemDrop.Add(num3);
+		GameManager.idItemDrop.Add(itemType);
 		this.spriteItem.SetSprite(this.nameSpriteWeapon[this.ItemsDrop.TypeOfItem]);
 		this.SetBg(this.ItemsDrop.TypeOfItem);
 	}

@@ -99,18 +99,18 @@ public class SystemBagItemController : MonoBehaviour
         }
         // Rows are count / 4 rounded up, one cell being 1.2 high. Examples: 7 and 8 items give 2
         // rows, 9 give 3.
-        int y = (count + 3) / 4;
-        Scroll.ContentLength = 1.2f * y;
+        int rowCount = (count + 3) / 4;
+        Scroll.ContentLength = 1.2f * rowCount;
     }
     private void InstanceItem(int idB)
     {
         // Four-column grid in fill order. Example: count 5 gives column 1, row 1, at (1.8, -1.8).
-        int z = count % 4;
-        int t = count / 4;
+        int column = count % 4;
+        int row = count / 4;
         item = DataController.GetListItemBagByID(DataController.ItemBags[idB].ItemID);
         GameObject go = Instantiate(ItemBag);
         go.transform.parent = BG_Item;
-        go.transform.localPosition = new Vector3(0.6f + 1.2f * z, -0.6f - 1.2f * t, 0f);
+        go.transform.localPosition = new Vector3(0.6f + 1.2f * column, -0.6f - 1.2f * row, 0f);
         go.transform.localScale = Vector3.one;
         go.GetComponent<InfoItemController>()._Info = this.gameObject;
         go.GetComponent<InfoItemController>().SetData(item);
@@ -133,22 +133,22 @@ public class SystemBagItemController : MonoBehaviour
         textMeshNameItemInfo.Commit();
         // The colour band changes every 5 levels and shows 1–5 stars. Examples: level 7 gives
         // colour 1 with 2 stars; level 10 gives colour 1 with 5 stars.
-        int i = (_Item.LevelItem - 1) / 5;
-        int y = _Item.LevelItem % 5;
-        if (y == 0)
+        int colorIndex = (_Item.LevelItem - 1) / 5;
+        int starCount = _Item.LevelItem % 5;
+        if (starCount == 0)
         {
-            y = 5;
+            starCount = 5;
         }
-        for (int z = 0; z < starsInfo.Length; z++)
+        for (int i = 0; i < starsInfo.Length; i++)
         {
-            if (z < y)
+            if (i < starCount)
             {
-                starsInfo[z].gameObject.SetActive(true);
-                starsInfo[z].SetSprite(colorStar[i]);
+                starsInfo[i].gameObject.SetActive(true);
+                starsInfo[i].SetSprite(colorStar[colorIndex]);
             }
             else
             {
-                starsInfo[z].gameObject.SetActive(false);
+                starsInfo[i].gameObject.SetActive(false);
             }
         }
     }

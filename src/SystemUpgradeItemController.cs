@@ -88,18 +88,18 @@ public class SystemUpgradeItemController : MonoBehaviour
 		// Each five levels share one star colour, showing 1 to 5 stars. Level 7 gives eStar2 with
 		// 2 stars and level 10 gives eStar2 with 5. The cap of 20 keeps the colour index at 3 or
 		// below.
-		int num = (item.LevelItem - 1) / 5;
-		int num2 = item.LevelItem % 5;
-		if (num2 == 0)
+		int colorIndex = (item.LevelItem - 1) / 5;
+		int starCount = item.LevelItem % 5;
+		if (starCount == 0)
 		{
-			num2 = 5;
+			starCount = 5;
 		}
 		for (int i = 0; i < Stars.Length; i++)
 		{
-			if (i < num2)
+			if (i < starCount)
 			{
 				Stars[i].gameObject.SetActive(value: true);
-				Stars[i].SetSprite(colorStar[num]);
+				Stars[i].SetSprite(colorStar[colorIndex]);
 			}
 			else
 			{
@@ -256,10 +256,10 @@ public class SystemUpgradeItemController : MonoBehaviour
 			{
 				percentSuccess += pointbaseUpgrade[0] + (float)(itemDedication[i].LevelItem - 1) * pointlevelUpgrade[0];
 			}
-			GameObject gameObject = Object.Instantiate(ItemPrefab);
-			gameObject.transform.parent = BG_ItemDedication[i].transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.GetComponent<InfoItemController>().SetData(itemDedication[i]);
+			GameObject itemTile = Object.Instantiate(ItemPrefab);
+			itemTile.transform.parent = BG_ItemDedication[i].transform;
+			itemTile.transform.localPosition = Vector3.zero;
+			itemTile.GetComponent<InfoItemController>().SetData(itemDedication[i]);
 			countItem++;
 		}
 		Debug.Log(percentSuccess + " - " + maxPointSuccess);
