@@ -113,8 +113,7 @@ public class AdsVideoController : MonoBehaviour
 		}
 		else if (Monetization.IsReady("rewardedVideo"))
 		{
-			ShowAdPlacementContent showAdPlacementContent = null;
-			showAdPlacementContent = Monetization.GetPlacementContent("rewardedVideo") as ShowAdPlacementContent;
+			ShowAdPlacementContent showAdPlacementContent = Monetization.GetPlacementContent("rewardedVideo") as ShowAdPlacementContent;
 			if (showAdPlacementContent != null)
 			{
 				showAdPlacementContent.Show(AdFinished);

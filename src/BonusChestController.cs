@@ -174,12 +174,12 @@ public class BonusChestController : MonoBehaviour
 	{
 		// Type weights: 0 gets 60%, 2 gets 30%, 1 gets 10%. Colour weights: 0 gets 60%, 1 gets
 		// 20%, 2 gets 20%.
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num < 60)
+		int typeRoll = UnityEngine.Random.Range(0, 100);
+		if (typeRoll < 60)
 		{
 			this.randomType = 0;
 		}
-		else if (num < 90)
+		else if (typeRoll < 90)
 		{
 			this.randomType = 2;
 		}
@@ -187,12 +187,12 @@ public class BonusChestController : MonoBehaviour
 		{
 			this.randomType = 1;
 		}
-		int num2 = UnityEngine.Random.Range(0, 100);
-		if (num2 < 60)
+		int colorRoll = UnityEngine.Random.Range(0, 100);
+		if (colorRoll < 60)
 		{
 			this.randomColor = 0;
 		}
-		else if (num2 < 80)
+		else if (colorRoll < 80)
 		{
 			this.randomColor = 1;
 		}
@@ -245,7 +245,7 @@ public class BonusChestController : MonoBehaviour
 
 	private void ShowNotifice(int _type)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity);
-		gameObject.GetComponent<NotificeController>().type = _type;
+		GameObject notice = UnityEngine.Object.Instantiate(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity);
+		notice.GetComponent<NotificeController>().type = _type;
 	}
 }

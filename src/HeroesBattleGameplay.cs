@@ -434,16 +434,16 @@ public class HeroesBattleGameplay : MonoBehaviour
     /// copied here.
     /// </summary>
     void Skill(int dmg){
-        GameObject thunderEffPrefab;
+        GameObject skillEffect;
         if ( hit.collider != null && !hit.collider.gameObject.GetComponentInParent<EnemyController>().isDeath) {
-            thunderEffPrefab = (GameObject) Instantiate(skillPrefab, hit.collider.transform.position, Quaternion.identity);
+            skillEffect = (GameObject) Instantiate(skillPrefab, hit.collider.transform.position, Quaternion.identity);
         }else {
-            thunderEffPrefab = (GameObject) Instantiate(skillPrefab, new Vector3(5, 0,0), Quaternion.identity);
+            skillEffect = (GameObject) Instantiate(skillPrefab, new Vector3(5, 0,0), Quaternion.identity);
         }
-        thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().damage = dmg;
-        thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().maxCritRate = critRate;
-        thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().dmgReduce = damageReduce;
-        thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().armorPene = arp;
+        skillEffect.GetComponent<CompleteSkeletonAnim>().damage = dmg;
+        skillEffect.GetComponent<CompleteSkeletonAnim>().maxCritRate = critRate;
+        skillEffect.GetComponent<CompleteSkeletonAnim>().dmgReduce = damageReduce;
+        skillEffect.GetComponent<CompleteSkeletonAnim>().armorPene = arp;
     }
 
     void randomCrit(){
@@ -542,11 +542,11 @@ public class HeroesBattleGameplay : MonoBehaviour
     void ShowThunder(){
         // The thunder only falls when a live target is in the box cast. It deals base damage.
         if (hit.collider != null && !hit.collider.gameObject.GetComponentInParent<EnemyController>().isDeath) {
-            GameObject thunderEffPrefab = (GameObject) Instantiate(Resources.Load("Effect/EffThunder"), hit.collider.transform.position, Quaternion.identity);
-            thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().damage = damageHero;
-            thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().maxCritRate = critRate;
-            thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().dmgReduce = damageReduce;
-            thunderEffPrefab.GetComponent<CompleteSkeletonAnim>().armorPene = arp;
+            GameObject thunderEffect = (GameObject) Instantiate(Resources.Load("Effect/EffThunder"), hit.collider.transform.position, Quaternion.identity);
+            thunderEffect.GetComponent<CompleteSkeletonAnim>().damage = damageHero;
+            thunderEffect.GetComponent<CompleteSkeletonAnim>().maxCritRate = critRate;
+            thunderEffect.GetComponent<CompleteSkeletonAnim>().dmgReduce = damageReduce;
+            thunderEffect.GetComponent<CompleteSkeletonAnim>().armorPene = arp;
         }
     }
 }

@@ -127,16 +127,16 @@ public class HeroesItemController : MonoBehaviour
 
 	private void InstanceItemBag(int id)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.Item) as GameObject;
-		gameObject.transform.parent = this.BG_Item[id].transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localScale = Vector3.one;
+		GameObject itemTile = UnityEngine.Object.Instantiate(this.Item);
+		itemTile.transform.parent = this.BG_Item[id].transform;
+		itemTile.transform.localPosition = Vector3.zero;
+		itemTile.transform.localScale = Vector3.one;
 		// Every slot except 0 is rescaled through SetScale. Slot 0 keeps full scale.
 		if (id != 0)
 		{
-			gameObject.GetComponent<InfoItemController>().SetScale();
+			itemTile.GetComponent<InfoItemController>().SetScale();
 		}
-		gameObject.GetComponent<InfoItemController>().SetData(this.item[id]);
+		itemTile.GetComponent<InfoItemController>().SetData(this.item[id]);
 	}
 
 	/// <summary>

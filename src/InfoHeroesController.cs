@@ -400,8 +400,7 @@ public class InfoHeroesController : MonoBehaviour
 	private void SetSkeletonHeroes()
 	{
 		// The skeleton asset is loaded from a resource path named by the hero id.
-		SkeletonDataAsset tmp = UnityEngine.Object.Instantiate(Resources.Load("SkeletonHeroes/" + this.idHr)) as SkeletonDataAsset;
-		this.skeletonHeroes.skeletonDataAsset = tmp;
+		this.skeletonHeroes.skeletonDataAsset = UnityEngine.Object.Instantiate(Resources.Load("SkeletonHeroes/" + this.idHr)) as SkeletonDataAsset;
 		this.skeletonHeroes.Initialize(true);
 	}
 
@@ -687,8 +686,8 @@ public class InfoHeroesController : MonoBehaviour
 		// The attack talent (row 8) is a percentage of the base and star attack only, so item
 		// attack gets no talent bonus. For example, base 100 plus star bonus 200 gives 300; times
 		// 1.1 gives 330; a 10% talent then adds 33.
-		float tmp = ((float)this.InfoHeroesBasicNow.attack + (float)this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr * (float)GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
-		this.atkHr += tmp;
+		float talentAttack = ((float)this.InfoHeroesBasicNow.attack + (float)this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr * (float)GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
+		this.atkHr += talentAttack;
 		this.atkSpeed = this.SpeedHero[this.idHr] * patkSpeed;
 		// The speed talent (row 11) lowers the shown value by a percentage. For example, 0.85 with
 		// a 10% talent gives 0.765.
@@ -890,16 +889,16 @@ public class InfoHeroesController : MonoBehaviour
 	private void OnclickUpgradeSkill()
 	{
 		AudioController.Instance.SoundButtonAll();
-		GameObject tmp = UnityEngine.Object.Instantiate(Resources.Load("SelectMap/UpgradeSkill"), base.transform.position, Quaternion.identity) as GameObject;
-		tmp.GetComponent<UpgradeSkillController>()._InfoHeroes = base.gameObject;
-		tmp.GetComponent<UpgradeSkillController>().idHr = this.idHr;
+		GameObject upgradeSkill = UnityEngine.Object.Instantiate(Resources.Load("SelectMap/UpgradeSkill"), base.transform.position, Quaternion.identity) as GameObject;
+		upgradeSkill.GetComponent<UpgradeSkillController>()._InfoHeroes = base.gameObject;
+		upgradeSkill.GetComponent<UpgradeSkillController>().idHr = this.idHr;
 	}
 
 	private void ShowNotifice(int _type)
 	{
 		// The notice is spawned at the panel's x, at y 0 and z -4, so it is drawn in front of the
 		// panel.
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity);
-		gameObject.GetComponent<NotificeController>().type = _type;
+		GameObject notice = UnityEngine.Object.Instantiate<GameObject>(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity);
+		notice.GetComponent<NotificeController>().type = _type;
 	}
 }

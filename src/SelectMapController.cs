@@ -102,8 +102,8 @@ public class SelectMapController : MonoBehaviour
 
         if (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
         {
-            TimeApi x = JsonUtility.FromJson<TimeApi>(www.text);
-            if (DateTime.TryParse(x.time_zone.current_time, out DateTime timeOnline))
+            TimeApi timeApi = JsonUtility.FromJson<TimeApi>(www.text);
+            if (DateTime.TryParse(timeApi.time_zone.current_time, out DateTime timeOnline))
             {
                 timeNow = timeOnline;
             }
@@ -149,17 +149,17 @@ public class SelectMapController : MonoBehaviour
     /// </summary>
     private void SetShowSignIn()
     {
-        bool flag = true;
+        bool allReceived = true;
         for (int i = 0; i < GameManager.BonusSignIn.Length; i++)
         {
             if (GameManager.BonusSignIn[i] == 0 || GameManager.BonusSignIn[i] == 1)
             {
-                flag = false;
+                allReceived = false;
                 break;
             }
         }
 
-        if (!flag && GameManager.countBonusSignIn==0)
+        if (!allReceived && GameManager.countBonusSignIn==0)
         {
             GameManager.countBonusSignIn++;
 
@@ -203,7 +203,7 @@ public class SelectMapController : MonoBehaviour
     /// </summary>
     public void SetPointRedMission()
     {
-        bool flag = false;
+        bool missionReady = false;
         for (int i = 0; i < GameManager.progressMission.Length; i++)
         {
             // A receive value of 120 or more skips the lookup, so GetRewardAtLevel is never asked
@@ -233,7 +233,7 @@ public class SelectMapController : MonoBehaviour
                 }
                 if (allNumber <= GameManager.progressMission[i])
                 {
-                    flag = true;
+                    missionReady = true;
                     break;
                 }
             }
@@ -241,7 +241,7 @@ public class SelectMapController : MonoBehaviour
           
         }
 
-        if (flag)
+        if (missionReady)
         {
             pointRedMission.SetActive(true);
         }

@@ -86,14 +86,14 @@ public class SpawnEnemyController : MonoBehaviour
     // SPAWN
     IEnumerator SpawnEnemy()
     {
-        int val1 = 0;
+        int previousTime = 0;
         for (int i = 0; i < DataInstance.Count; i++)
         {
             // Entry times are absolute from the start of spawning, so each wait is the gap since
             // the previous entry. For times 2, 5, 5 the waits are 2, 3 and 0. The list has to be
             // in ascending time order, or the gap comes out negative.
-            yield return new WaitForSeconds((DataInstance[i].time - val1));
-            val1 = DataInstance[i].time;
+            yield return new WaitForSeconds((DataInstance[i].time - previousTime));
+            previousTime = DataInstance[i].time;
             // The index is passed so InstanceChild can read the same entry's full data from the
             // matching list.
             InstanceEnemy(DataInstance[i].actortype, DataInstance[i].line, i);
@@ -102,22 +102,22 @@ public class SpawnEnemyController : MonoBehaviour
 
     IEnumerator SpawnEnemy2()
     {
-        int val1 = 0;
+        int previousTime = 0;
         for (int i = 0; i < DataInstance2.Count; i++)
         {
-            yield return new WaitForSeconds((DataInstance2[i].time - val1));
-            val1 = DataInstance2[i].time;
+            yield return new WaitForSeconds((DataInstance2[i].time - previousTime));
+            previousTime = DataInstance2[i].time;
             InstanceEnemy(DataInstance2[i].actortype, DataInstance2[i].line, i);
         }
     }
 
     IEnumerator SpawnEnemy3()
     {
-        int val1 = 0;
+        int previousTime = 0;
         for (int i = 0; i < DataInstance3.Count; i++)
         {
-            yield return new WaitForSeconds((DataInstance3[i].time - val1));
-            val1 = DataInstance3[i].time;
+            yield return new WaitForSeconds((DataInstance3[i].time - previousTime));
+            previousTime = DataInstance3[i].time;
             InstanceEnemy(DataInstance3[i].actortype, DataInstance3[i].line, i);
         }
     }

@@ -93,7 +93,7 @@ public class SystemBattleController : MonoBehaviour {
     /// </summary>
     public void CheckPickHero(int idbtn)
     {
-        bool a = false;
+        bool wasPicked = false;
         for(int i = 0; i < 4; i++)
         {
             if(GameManager.allHeroBattle[i] == idbtn)
@@ -101,13 +101,13 @@ public class SystemBattleController : MonoBehaviour {
                 GameManager.allHeroBattle[i] = -1;
                 UnitSelected[i].gameObject.SetActive(false);
                 imageTickUnit[idbtn].SetActive(false);
-                a = true;
+                wasPicked = true;
                 break;
             }
         }
         // The second pass runs only when the hero was not found, so one hero never fills two
         // slots.
-        if(a == false)
+        if(wasPicked == false)
         {
             for(int i = 0; i < 4; i++)
             {
@@ -135,7 +135,7 @@ public class SystemBattleController : MonoBehaviour {
     /// </summary>
     public void SetPack()
     {
-        int check = 0;
+        int unownedCount = 0;
         for(int i = 0; i < GameManager.key_Pack.Length; i++)
         {
             if(GameManager.key_Pack[i] > 0)
@@ -144,13 +144,14 @@ public class SystemBattleController : MonoBehaviour {
             }
             else
             {
-                check++;
+                unownedCount++;
             }
         }
         for(int i = 0; i < GameManager.key_Pack.Length; i++)
         {
-            // With check == 1, the loop returns at the first unowned pack, which is the only one.
-            if(check == 1)
+            // With unownedCount == 1, the loop returns at the first unowned pack, which is the only
+            // one.
+            if(unownedCount == 1)
             {
                 if(GameManager.key_Pack[i] <= 0)
                 {
@@ -158,7 +159,7 @@ public class SystemBattleController : MonoBehaviour {
                     return;
                 }
             }
-            else if(check == 0)
+            else if(unownedCount == 0)
             {
                 board.transform.localPosition = new Vector3(0, -0.3f, 0);
             }

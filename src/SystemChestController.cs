@@ -109,9 +109,9 @@ public class SystemChestController : MonoBehaviour
 			{
 				GameManager.totalDiamond -= price[idC];
 			}
-			GameObject obj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("SelectMap/BonusChest"), base.transform.position, Quaternion.identity);
-			obj.GetComponent<BonusChestController>().systemChest = base.gameObject;
-			obj.GetComponent<BonusChestController>().numberItem = idC;
+			GameObject bonusChest = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("SelectMap/BonusChest"), base.transform.position, Quaternion.identity);
+			bonusChest.GetComponent<BonusChestController>().systemChest = base.gameObject;
+			bonusChest.GetComponent<BonusChestController>().numberItem = idC;
 		}
 		else
 		{

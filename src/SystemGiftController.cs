@@ -33,10 +33,10 @@ public class SystemGiftController : MonoBehaviour {
 
             // Picks one owned hero, meaning a levelHero entry above zero. At least one must exist
             // for the index to be valid. typeSoul keeps that hero's index.
-            int num = UnityEngine.Random.Range(0, this.listTam.Count);
-            SystemGiftController.typeSoul = this.listTam[num];
+            int pick = UnityEngine.Random.Range(0, this.listTam.Count);
+            SystemGiftController.typeSoul = this.listTam[pick];
             this.bonusSoul.GetComponent<tk2dSprite>().SetSprite(GameManager.nameIconHr[
-                                                this.listTam[num]]);
+                                                this.listTam[pick]]);
             return;
         }
 

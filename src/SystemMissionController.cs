@@ -54,11 +54,11 @@ public class SystemMissionController : MonoBehaviour
 	public void InstanceReward(int type, int bonus)
 	{
 		this._typebns = type;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.textMeshReward, new Vector3(base.transform.position.x, 0f, 0f), Quaternion.identity) as GameObject;
-		gameObject.GetComponent<TextMeshController>().numberTextMesh = bonus;
+		GameObject rewardText = UnityEngine.Object.Instantiate(this.textMeshReward, new Vector3(base.transform.position.x, 0f, 0f), Quaternion.identity);
+		rewardText.GetComponent<TextMeshController>().numberTextMesh = bonus;
 		if (this._typebns == 1)
 		{
-			gameObject.GetComponent<tk2dTextMesh>().color = new Color(0f, 1f, 1f, 1f);
+			rewardText.GetComponent<tk2dTextMesh>().color = new Color(0f, 1f, 1f, 1f);
 		}
 		base.StartCoroutine(this.InstanceDrop());
 	}
@@ -80,8 +80,7 @@ public class SystemMissionController : MonoBehaviour
 			}
             rewardInstance.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.6f, 0.6f), UnityEngine.Random.Range(1.5f, 2f)) * 420f);
 			yield return new WaitForSeconds(0.005f);
-			int num = i;
-			i = num + 1;
+			i++;
 		}
 		yield break;
 	}

@@ -130,9 +130,9 @@ public class SystemWinController : MonoBehaviour {
         {
 			// The first clear adds 20 diamonds plus 10 per full ten stages. Stage 35 gives 20 + 30
 			// = 50.
-			int _num = 20 + curStage/10 *10;
-            GameManager.totalDiamond += _num;
-			diamond+= _num;
+			int firstClearDiamonds = 20 + curStage/10 *10;
+            GameManager.totalDiamond += firstClearDiamonds;
+			diamond+= firstClearDiamonds;
         }
         if (GameManager.levelTalent[15] > 0)
         {
