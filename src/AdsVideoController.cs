@@ -41,17 +41,17 @@ public class AdsVideoController : MonoBehaviour
 	{
 		Monetization.Initialize(gameId, testMode: false);
 		MobileAds.Initialize("YOUR_ADMOB_APP_ID");
-		InitFullAds();
+		InitRewardedVideo();
 		RequestInterstitial();
 	}
 
-	private void InitFullAds()
+	private void InitRewardedVideo()
 	{
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
 		rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
 		rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
 		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
-		LoadUnityAds();
+		LoadRewardedVideo();
 	}
 
 	private IEnumerator ShowDialog()
@@ -83,7 +83,7 @@ public class AdsVideoController : MonoBehaviour
 		}
 	}
 
-	public static void LoadUnityAds()
+	public static void LoadRewardedVideo()
 	{
 		string adUnitId = "YOUR_ADMOB_REWARDED_AD_UNIT_ID";
 		AdRequest request = new AdRequest.Builder().Build();
@@ -109,7 +109,7 @@ public class AdsVideoController : MonoBehaviour
 			rewardBasedVideo.Show();
 			// The next AdMob video is requested right after showing, so one is ready for the next
 			// tap.
-			LoadUnityAds();
+			LoadRewardedVideo();
 		}
 		else if (Monetization.IsReady("rewardedVideo"))
 		{

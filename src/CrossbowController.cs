@@ -5,7 +5,7 @@ using Spine.Unity;
 
 public class CrossbowController : MonoBehaviour
 {
-    private LayerMask LayerMask1;
+    private LayerMask targetMask;
     private RaycastHit2D hit;
     public Transform pointAttack;
     Vector2 direction;
@@ -32,7 +32,7 @@ public class CrossbowController : MonoBehaviour
     {
         // Excludes the Bullet and Castle layers so the auto-aim cast ignores the turret's own
         // arrows and the castle.
-        LayerMask1 = ~((1 << LayerMask.NameToLayer("Bullet")) | (1 << LayerMask.NameToLayer("Castle")));
+        targetMask = ~((1 << LayerMask.NameToLayer("Bullet")) | (1 << LayerMask.NameToLayer("Castle")));
         SetBaseArm();
         SetNumberArrow();
 
@@ -90,7 +90,7 @@ public class CrossbowController : MonoBehaviour
             current_time += Time.deltaTime;
             if (UIGamePlayController.isAuto)
             {
-                hit = Physics2D.BoxCast(pointAttack.position, new Vector2(0.1f, 5f), 0, Vector2.right, 8, LayerMask1);
+                hit = Physics2D.BoxCast(pointAttack.position, new Vector2(0.1f, 5f), 0, Vector2.right, 8, targetMask);
                 if (hit.collider != null && !hit.collider.gameObject.GetComponentInParent<EnemyController>().isDeath)
                 {
                     LookAtPos(hit.collider.transform.position);

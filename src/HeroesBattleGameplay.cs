@@ -11,7 +11,7 @@ using Spine;
 public class HeroesBattleGameplay : MonoBehaviour
 {
     public SkeletonAnimation skeletonHeroes;
-    LayerMask LayerMask1;
+    LayerMask targetMask;
     RaycastHit2D hit;
     public Transform pointAttack;
     HeroBasics InfoHeroesBasicNow;
@@ -66,7 +66,7 @@ public class HeroesBattleGameplay : MonoBehaviour
         timeAttack = 1.0f;
         // The box cast ignores the Bullet and Castle layers, so hero bullets and the castle never
         // count as a target.
-        LayerMask1 = ~ (( 1 << LayerMask.NameToLayer("Bullet") ) | ( 1 << LayerMask.NameToLayer("Castle") ) );
+        targetMask = ~ (( 1 << LayerMask.NameToLayer("Bullet") ) | ( 1 << LayerMask.NameToLayer("Castle") ) );
 
         SetDataHeroes();
         SetItemRed();
@@ -174,7 +174,7 @@ public class HeroesBattleGameplay : MonoBehaviour
         if (!GameManager.isStop){
             // The cast is a box 0.1 wide and 5 tall from pointAttack, reaching 8.5 units to the
             // right. Every collider it can hit must have an EnemyController in its parents.
-            hit = Physics2D.BoxCast (pointAttack.position, new Vector2 (0.1f, 5), 0, Vector2.right, 8.5f, LayerMask1);
+            hit = Physics2D.BoxCast (pointAttack.position, new Vector2 (0.1f, 5), 0, Vector2.right, 8.5f, targetMask);
             current_time += Time.deltaTime;
             if (!isSkill) {
                 if (hit.collider != null && !hit.collider.gameObject.GetComponentInParent<EnemyController>().isDeath){

@@ -73,7 +73,7 @@ public class SelectMapController : MonoBehaviour
         {
             Gift.SetActive(false);
         }
-        AdsVideoController.LoadUnityAds();
+        AdsVideoController.LoadRewardedVideo();
 
         // SetTutorial has already turned a value of 6 into 10, so every step from 6 on passes this
         // check.

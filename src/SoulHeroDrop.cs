@@ -10,7 +10,7 @@ public class SoulHeroDrop : MonoBehaviour
 
 	public tk2dTextMesh textMeshNumber;
 
-	private List<int> listTam = new List<int>();
+	private List<int> ownedHeroes = new List<int>();
 
 	/// <summary>
 	/// Only type 0 awards a random soul. Other types just display what SetShow is given.
@@ -19,13 +19,13 @@ public class SoulHeroDrop : MonoBehaviour
 	{
 		if (typeItemDrop == 0)
 		{
-			listTam.Clear();
+			ownedHeroes.Clear();
 			int i = 0;
 			while (i < GameManager.levelHero.Length)
 			{
 				if (GameManager.levelHero[i] > 0)
 				{
-					listTam.Add(i);
+					ownedHeroes.Add(i);
 				}
 				i++;
 			}
@@ -37,12 +37,12 @@ public class SoulHeroDrop : MonoBehaviour
 	private void SetData()
 	{
 		// The integer Random.Range excludes the upper bound. At least one hero must be unlocked,
-		// or listTam is empty and indexing throws.
-		int index = UnityEngine.Random.Range(0, listTam.Count);
+		// or ownedHeroes is empty and indexing throws.
+		int index = UnityEngine.Random.Range(0, ownedHeroes.Count);
 		// The soul is counted both as this run's drop and in the player's stock.
-		GameManager.SoulDrop[listTam[index]]++;
-		GameManager.soulStone[listTam[index]]++;
-		spriteItem.SetSprite(GameManager.nameIconHr[listTam[index]]);
+		GameManager.SoulDrop[ownedHeroes[index]]++;
+		GameManager.soulStone[ownedHeroes[index]]++;
+		spriteItem.SetSprite(GameManager.nameIconHr[ownedHeroes[index]]);
 	}
 
 	public void SetShow(int type, int number)

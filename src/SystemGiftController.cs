@@ -8,7 +8,7 @@ public class SystemGiftController : MonoBehaviour {
 
     public GameObject bonusDiamond;
 
-    private List<int> listTam = new List<int>();
+    private List<int> ownedHeroes = new List<int>();
 
     public static int typeSoul;
 
@@ -24,19 +24,19 @@ public class SystemGiftController : MonoBehaviour {
         if (UnityEngine.Random.Range(0, 10) < 5) {
             this.bonusSoul.SetActive(true);
             GameManager.BonusGift = 0;
-            this.listTam.Clear();
+            this.ownedHeroes.Clear();
             for (int i = 0; i < GameManager.levelHero.Length; i++) {
                 if (GameManager.levelHero[i] > 0) {
-                    this.listTam.Add(i);
+                    this.ownedHeroes.Add(i);
                 }
             }
 
             // Picks one owned hero, meaning a levelHero entry above zero. At least one must exist
             // for the index to be valid. typeSoul keeps that hero's index.
-            int pick = UnityEngine.Random.Range(0, this.listTam.Count);
-            SystemGiftController.typeSoul = this.listTam[pick];
+            int pick = UnityEngine.Random.Range(0, this.ownedHeroes.Count);
+            SystemGiftController.typeSoul = this.ownedHeroes[pick];
             this.bonusSoul.GetComponent<tk2dSprite>().SetSprite(GameManager.nameIconHr[
-                                                this.listTam[pick]]);
+                                                this.ownedHeroes[pick]]);
             return;
         }
 

@@ -61,7 +61,7 @@ public class SystemWinController : MonoBehaviour {
         else
         {
             btnWatchDouble.SetActive(false);
-            AdsVideoController.LoadUnityAds();
+            AdsVideoController.LoadRewardedVideo();
         }
 
         // Removing the listener before adding it stops a repeat Start from registering twice,

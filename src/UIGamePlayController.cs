@@ -5,7 +5,7 @@ using UnityEngine;
 public class UIGamePlayController : MonoBehaviour
 {
     private int maxMP = 660;
-    private int countT;
+    private int countTimeScale;
     private int crrStage;
 
     public tk2dSprite spriteTimeScale;
@@ -19,7 +19,7 @@ public class UIGamePlayController : MonoBehaviour
 
     private GameObject[] heroes = new GameObject[4];
 
-    private float[] posXhero = new float[] {1.55f, 0.6f, -1.2f, -2.3f };
+    private float[] posYHero = new float[] {1.55f, 0.6f, -1.2f, -2.3f };
 
     public GameObject totem;
     public GameObject textMP;
@@ -260,7 +260,7 @@ public class UIGamePlayController : MonoBehaviour
         heroes[idPos].GetComponent<HeroesBattleGameplay>()._UIGamePlay = this.gameObject;
         heroes[idPos].transform.parent = castle.gameObject.transform;
 
-        heroes[idPos].transform.localPosition = new Vector3(0.7f, posXhero[idPos], posXhero[idPos]);
+        heroes[idPos].transform.localPosition = new Vector3(0.7f, posYHero[idPos], posYHero[idPos]);
         heroes[idPos].transform.localScale = Vector3.one;
     }
 
@@ -314,12 +314,12 @@ public class UIGamePlayController : MonoBehaviour
     void OnclickTimeScale ()
     {
         AudioController.Instance.SoundButtonAll();
-        countT++;
+        countTimeScale++;
         SetTimeScale();
     }
     public void SetTimeScale()
     {
-        if (countT % 2 == 0)
+        if (countTimeScale % 2 == 0)
         {
             spriteTimeScale.SetSprite("X1en");
             Time.timeScale = 1f;
