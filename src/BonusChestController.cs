@@ -140,11 +140,11 @@ public class BonusChestController : MonoBehaviour
 			// 0.9, and i = 5..9 repeat those x values on y -0.9.
 			if (i < 5)
 			{
-				this.itemBN.transform.localPosition = new Vector3(-3f + 1.5f * (float)i, 0.9f, 0f);
+				this.itemBN.transform.localPosition = new Vector3(-3f + 1.5f * i, 0.9f, 0f);
 			}
 			else
 			{
-				this.itemBN.transform.localPosition = new Vector3(-3f + 1.5f * (float)(i - 5), -0.9f, 0f);
+				this.itemBN.transform.localPosition = new Vector3(-3f + 1.5f * (i - 5), -0.9f, 0f);
 			}
 		}
 		this.Btn.SetActive(true);

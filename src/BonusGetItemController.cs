@@ -52,17 +52,17 @@ public class BonusGetItemController : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.15f);
 			this.RandomAll();
-			this.item = (UnityEngine.Object.Instantiate(this.ItemGet) as GameObject);
+			this.item = UnityEngine.Object.Instantiate(this.ItemGet);
 			this.item.transform.parent = this.Point.transform;
 			this.item.GetComponent<ItemGet>().type = this.randomType;
 			if (i < 3)
 			{
 				// Two rows of three, 2 apart: x is -2, 0 and 2, on y 0.9 and then on y -0.9.
-				this.item.transform.localPosition = new Vector3(-2f + 2f * (float)i, 0.9f, 0f);
+				this.item.transform.localPosition = new Vector3(-2f + 2f * i, 0.9f, 0f);
 			}
 			else
 			{
-				this.item.transform.localPosition = new Vector3(-2f + 2f * (float)(i - 3), -0.9f, 0f);
+				this.item.transform.localPosition = new Vector3(-2f + 2f * (i - 3), -0.9f, 0f);
 			}
 		}
 		this.Point.gameObject.GetComponent<BoxCollider>().enabled = true;

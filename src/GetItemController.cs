@@ -50,6 +50,6 @@ public class GetItemController : MonoBehaviour
 
 	private void ShowNotifice(int _type)
 	{
-		(UnityEngine.Object.Instantiate(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity) as GameObject).GetComponent<NotificeController>().type = _type;
+		UnityEngine.Object.Instantiate(this.Noti, new Vector3(base.transform.position.x, 0f, -4f), Quaternion.identity).GetComponent<NotificeController>().type = _type;
 	}
 }

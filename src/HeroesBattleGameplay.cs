@@ -436,9 +436,9 @@ public class HeroesBattleGameplay : MonoBehaviour
     void Skill(int dmg){
         GameObject skillEffect;
         if ( hit.collider != null && !hit.collider.gameObject.GetComponentInParent<EnemyController>().isDeath) {
-            skillEffect = (GameObject) Instantiate(skillPrefab, hit.collider.transform.position, Quaternion.identity);
+            skillEffect = Instantiate(skillPrefab, hit.collider.transform.position, Quaternion.identity);
         }else {
-            skillEffect = (GameObject) Instantiate(skillPrefab, new Vector3(5, 0,0), Quaternion.identity);
+            skillEffect = Instantiate(skillPrefab, new Vector3(5, 0,0), Quaternion.identity);
         }
         skillEffect.GetComponent<CompleteSkeletonAnim>().damage = dmg;
         skillEffect.GetComponent<CompleteSkeletonAnim>().maxCritRate = critRate;

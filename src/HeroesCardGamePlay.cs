@@ -76,7 +76,7 @@ public class HeroesCardGamePlay : MonoBehaviour
         count -= timeCooldown/100;
         // The y offset goes from about 0 (fully covered) toward -1 (fully revealed) as count
         // falls.
-        Layermask.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, - 1 + (float)count/timeCooldown, 1, 1);
+        Layermask.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, - 1 + count/timeCooldown, 1, 1);
         if ( count > 1) {
             Invoke("CountTime", timeCooldown/100);
         }else {

@@ -458,25 +458,25 @@ public class InfoHeroesController : MonoBehaviour
 		// the type must be in 0..34.
 		if (type == 26 || type == 27 || type == 31)
 		{
-			this.ArmorPenetrationHeroes += (float)this.equipBasic.armorpenetration * this.paramFollowItem[type];
+			this.ArmorPenetrationHeroes += this.equipBasic.armorpenetration * this.paramFollowItem[type];
 		}
 		else if (type == 23 || type == 32)
 		{
-			this.CritHeroes += (float)this.equipBasic.critrate * this.paramFollowItem[type];
+			this.CritHeroes += this.equipBasic.critrate * this.paramFollowItem[type];
 		}
 		else if (type == 16)
 		{
-			this.AtkHeroes += (float)this.equipBasic.attack * this.paramFollowItem[type];
-			this.CritHeroes += (float)this.equipBasic.critrate * this.paramFollowItem[type];
+			this.AtkHeroes += this.equipBasic.attack * this.paramFollowItem[type];
+			this.CritHeroes += this.equipBasic.critrate * this.paramFollowItem[type];
 		}
 		else if (type == 10 || type == 12 || type == 18)
 		{
-			this.AtkHeroes += (float)this.equipBasic.attack * this.paramFollowItem[type];
-			this.ArmorPenetrationHeroes += (float)this.equipBasic.armorpenetration * this.paramFollowItem[type];
+			this.AtkHeroes += this.equipBasic.attack * this.paramFollowItem[type];
+			this.ArmorPenetrationHeroes += this.equipBasic.armorpenetration * this.paramFollowItem[type];
 		}
 		else
 		{
-			this.AtkHeroes += (float)this.equipBasic.attack * this.paramFollowItem[type];
+			this.AtkHeroes += this.equipBasic.attack * this.paramFollowItem[type];
 		}
 	}
 
@@ -682,24 +682,24 @@ public class InfoHeroesController : MonoBehaviour
 		this.textMeshLevel.Commit();
 		// atkFollowStar and arpCritFollowStar are indexed by stars - 1, so 1 star adds nothing and
 		// 5 stars adds 1000 attack.
-		this.atkHr = ((float)this.InfoHeroesBasicNow.attack + (float)this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr + this.AtkHeroes;
+		this.atkHr = ((float)this.InfoHeroesBasicNow.attack + this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr + this.AtkHeroes;
 		// The attack talent (row 8) is a percentage of the base and star attack only, so item
 		// attack gets no talent bonus. For example, base 100 plus star bonus 200 gives 300; times
 		// 1.1 gives 330; a 10% talent then adds 33.
-		float talentAttack = ((float)this.InfoHeroesBasicNow.attack + (float)this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr * (float)GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
+		float talentAttack = ((float)this.InfoHeroesBasicNow.attack + this.atkFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramAtkFollowHeroes[this.idHr] * patkHr * GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
 		this.atkHr += talentAttack;
 		this.atkSpeed = this.SpeedHero[this.idHr] * patkSpeed;
 		// The speed talent (row 11) lowers the shown value by a percentage. For example, 0.85 with
 		// a 10% talent gives 0.765.
-		this.atkSpeed -= this.atkSpeed * (float)GameManager.InfoTalent[11][GameManager.levelTalent[11]] / 100f;
+		this.atkSpeed -= this.atkSpeed * GameManager.InfoTalent[11][GameManager.levelTalent[11]] / 100f;
 		// The armor penetration talent (row 10) and the crit talent (row 9) are added as flat
 		// amounts, not as percentages.
-		this.arp = ((float)this.InfoHeroesBasicNow.armorpenetration + (float)this.arpCritFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramArpFollowHeroes[this.idHr] * parp + this.ArmorPenetrationHeroes + (float)GameManager.InfoTalent[10][GameManager.levelTalent[10]];
-		this.crit = ((float)this.InfoHeroesBasicNow.critrate + (float)this.arpCritFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramCritFollowHeroes[this.idHr] * pCrit + this.CritHeroes + (float)GameManager.InfoTalent[9][GameManager.levelTalent[9]];
-		this.textMeshInfo[0].text = Math.Round((double)this.atkHr, 4).ToString();
-		this.textMeshInfo[1].text = Math.Round((double)this.atkSpeed, 4).ToString();
-		this.textMeshInfo[2].text = Math.Round((double)this.crit, 4).ToString();
-		this.textMeshInfo[3].text = Math.Round((double)this.arp, 4).ToString();
+		this.arp = ((float)this.InfoHeroesBasicNow.armorpenetration + this.arpCritFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramArpFollowHeroes[this.idHr] * parp + this.ArmorPenetrationHeroes + GameManager.InfoTalent[10][GameManager.levelTalent[10]];
+		this.crit = ((float)this.InfoHeroesBasicNow.critrate + this.arpCritFollowStar[GameManager.levelStarHero[this.idHr] - 1]) * this.paramCritFollowHeroes[this.idHr] * pCrit + this.CritHeroes + GameManager.InfoTalent[9][GameManager.levelTalent[9]];
+		this.textMeshInfo[0].text = Math.Round(this.atkHr, 4).ToString();
+		this.textMeshInfo[1].text = Math.Round(this.atkSpeed, 4).ToString();
+		this.textMeshInfo[2].text = Math.Round(this.crit, 4).ToString();
+		this.textMeshInfo[3].text = Math.Round(this.arp, 4).ToString();
 		if (GameManager.levelHero[this.idHr] < 100)
 		{
 			for (int i = 0; i < this.textMeshInfoNext.Length; i++)
@@ -709,15 +709,15 @@ public class InfoHeroesController : MonoBehaviour
 			// The next-level preview uses only the level-table difference. Star and item bonuses
 			// are left out because a level-up does not change them, but the attack talent
 			// percentage still applies.
-			this.atkHrNext = (float)(this.InfoHeroesBasicNext.attack - this.InfoHeroesBasicNow.attack) * this.paramAtkFollowHeroes[this.idHr] * patkHr;
-			this.atkHrNext += this.atkHrNext * (float)GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
-			this.arpNext = (float)(this.InfoHeroesBasicNext.armorpenetration - this.InfoHeroesBasicNow.armorpenetration) * this.paramArpFollowHeroes[this.idHr] * parp;
-			this.critNext = (float)(this.InfoHeroesBasicNext.critrate - this.InfoHeroesBasicNow.critrate) * this.paramCritFollowHeroes[this.idHr] * pCrit;
-			this.textMeshInfoNext[0].text = "+" + Math.Round((double)this.atkHrNext, 4).ToString();
+			this.atkHrNext = (this.InfoHeroesBasicNext.attack - this.InfoHeroesBasicNow.attack) * this.paramAtkFollowHeroes[this.idHr] * patkHr;
+			this.atkHrNext += this.atkHrNext * GameManager.InfoTalent[8][GameManager.levelTalent[8]] / 100f;
+			this.arpNext = (this.InfoHeroesBasicNext.armorpenetration - this.InfoHeroesBasicNow.armorpenetration) * this.paramArpFollowHeroes[this.idHr] * parp;
+			this.critNext = (this.InfoHeroesBasicNext.critrate - this.InfoHeroesBasicNow.critrate) * this.paramCritFollowHeroes[this.idHr] * pCrit;
+			this.textMeshInfoNext[0].text = "+" + Math.Round(this.atkHrNext, 4).ToString();
 			// Level-ups never change attack speed, so the preview is fixed at +0.
 			this.textMeshInfoNext[1].text = "+0";
-			this.textMeshInfoNext[2].text = "+" + Math.Round((double)this.critNext, 4).ToString();
-			this.textMeshInfoNext[3].text = "+" + Math.Round((double)this.arpNext, 4).ToString();
+			this.textMeshInfoNext[2].text = "+" + Math.Round(this.critNext, 4).ToString();
+			this.textMeshInfoNext[3].text = "+" + Math.Round(this.arpNext, 4).ToString();
 		}
 		else
 		{
@@ -736,14 +736,14 @@ public class InfoHeroesController : MonoBehaviour
 		this.InfoHeroesBasicNow = ReadDataController.ds.GetHeroBasicsAtLevel(1);
 		this.textMeshLevel.text = "Lv: 1";
 		this.textMeshLevel.Commit();
-		this.atkHr = (float)this.InfoHeroesBasicNow.attack * this.paramAtkFollowHeroes[this.idHr];
+		this.atkHr = this.InfoHeroesBasicNow.attack * this.paramAtkFollowHeroes[this.idHr];
 		this.atkSpeed = this.SpeedHero[this.idHr];
-		this.arp = (float)this.InfoHeroesBasicNow.armorpenetration * this.paramArpFollowHeroes[this.idHr];
-		this.crit = (float)this.InfoHeroesBasicNow.critrate * this.paramCritFollowHeroes[this.idHr];
-		this.textMeshInfo[0].text = Math.Round((double)this.atkHr, 4).ToString();
-		this.textMeshInfo[1].text = Math.Round((double)this.atkSpeed, 4).ToString();
-		this.textMeshInfo[2].text = Math.Round((double)this.crit, 4).ToString();
-		this.textMeshInfo[3].text = Math.Round((double)this.arp, 4).ToString();
+		this.arp = this.InfoHeroesBasicNow.armorpenetration * this.paramArpFollowHeroes[this.idHr];
+		this.crit = this.InfoHeroesBasicNow.critrate * this.paramCritFollowHeroes[this.idHr];
+		this.textMeshInfo[0].text = Math.Round(this.atkHr, 4).ToString();
+		this.textMeshInfo[1].text = Math.Round(this.atkSpeed, 4).ToString();
+		this.textMeshInfo[2].text = Math.Round(this.crit, 4).ToString();
+		this.textMeshInfo[3].text = Math.Round(this.arp, 4).ToString();
 		for (int i = 0; i < this.textMeshInfoNext.Length; i++)
 		{
 			this.textMeshInfoNext[i].gameObject.SetActive(false);

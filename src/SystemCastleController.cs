@@ -134,7 +134,7 @@ public class SystemCastleController : MonoBehaviour {
     void ShowNotifice(int _type)
     {
         // Notifications spawn at this panel's x, at y 0 and z -4. Tutorial arrows use z -2.
-        GameObject go = Instantiate(Noti, new Vector3(transform.position.x, 0, -4), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(Noti, new Vector3(transform.position.x, 0, -4), Quaternion.identity);
         go.GetComponent<NotificeController>().type = _type;
     }
 }

@@ -73,7 +73,7 @@ public class SystemMissionController : MonoBehaviour
 		while (i < 15)
 		{
 
-			GameObject rewardInstance = UnityEngine.Object.Instantiate(this.bnsReward, new Vector3(base.transform.position.x, 0f, 0f), Quaternion.identity) as GameObject;
+			GameObject rewardInstance = UnityEngine.Object.Instantiate(this.bnsReward, new Vector3(base.transform.position.x, 0f, 0f), Quaternion.identity);
 			if (this._typebns == 1)
 			{
 				rewardInstance.GetComponent<tk2dSprite>().SetSprite("diamond");

@@ -189,7 +189,7 @@ public class SystemTalentController : MonoBehaviour {
 	}
     void ShowNotifice(int _type)
     {
-        GameObject go = Instantiate(Noti, new Vector3(transform.position.x, 0, -4), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(Noti, new Vector3(transform.position.x, 0, -4), Quaternion.identity);
         go.GetComponent<NotificeController>().type = _type;
     }
 }

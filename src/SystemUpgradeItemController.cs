@@ -71,19 +71,19 @@ public class SystemUpgradeItemController : MonoBehaviour
 		{
 			// The roll's target rises with level and is lower for higher type numbers. Type 3 at
 			// level 3 needs 5 + 2*4 = 13; type 30 at level 3 needs 10 + 2*1 = 12.
-			maxPointSuccess = 5f + (float)(item.LevelItem - 1) * pointUpgrade[3];
+			maxPointSuccess = 5f + (item.LevelItem - 1) * pointUpgrade[3];
 		}
 		else if (item.TypeOfItem < 19)
 		{
-			maxPointSuccess = 6f + (float)(item.LevelItem - 1) * pointUpgrade[2];
+			maxPointSuccess = 6f + (item.LevelItem - 1) * pointUpgrade[2];
 		}
 		else if (item.TypeOfItem < 27)
 		{
-			maxPointSuccess = 8f + (float)(item.LevelItem - 1) * pointUpgrade[1];
+			maxPointSuccess = 8f + (item.LevelItem - 1) * pointUpgrade[1];
 		}
 		else
 		{
-			maxPointSuccess = 10f + (float)(item.LevelItem - 1) * pointUpgrade[0];
+			maxPointSuccess = 10f + (item.LevelItem - 1) * pointUpgrade[0];
 		}
 		// Each five levels share one star colour, showing 1 to 5 stars. Level 7 gives eStar2 with
 		// 2 stars and level 10 gives eStar2 with 5. The cap of 20 keeps the colour index at 3 or
@@ -242,19 +242,19 @@ public class SystemUpgradeItemController : MonoBehaviour
 			itemDedication[i] = DataController.GetListItemBagByID(GameManager.idItemUpgrade[i]);
 			if (itemDedication[i].TypeOfItem < 11)
 			{
-				percentSuccess += pointbaseUpgrade[3] + (float)(itemDedication[i].LevelItem - 1) * pointlevelUpgrade[3];
+				percentSuccess += pointbaseUpgrade[3] + (itemDedication[i].LevelItem - 1) * pointlevelUpgrade[3];
 			}
 			else if (itemDedication[i].TypeOfItem < 19)
 			{
-				percentSuccess += pointbaseUpgrade[2] + (float)(itemDedication[i].LevelItem - 1) * pointlevelUpgrade[2];
+				percentSuccess += pointbaseUpgrade[2] + (itemDedication[i].LevelItem - 1) * pointlevelUpgrade[2];
 			}
 			else if (itemDedication[i].TypeOfItem < 27)
 			{
-				percentSuccess += pointbaseUpgrade[1] + (float)(itemDedication[i].LevelItem - 1) * pointlevelUpgrade[1];
+				percentSuccess += pointbaseUpgrade[1] + (itemDedication[i].LevelItem - 1) * pointlevelUpgrade[1];
 			}
 			else
 			{
-				percentSuccess += pointbaseUpgrade[0] + (float)(itemDedication[i].LevelItem - 1) * pointlevelUpgrade[0];
+				percentSuccess += pointbaseUpgrade[0] + (itemDedication[i].LevelItem - 1) * pointlevelUpgrade[0];
 			}
 			GameObject itemTile = Object.Instantiate(ItemPrefab);
 			itemTile.transform.parent = BG_ItemDedication[i].transform;

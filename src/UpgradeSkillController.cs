@@ -108,7 +108,7 @@ public class UpgradeSkillController : MonoBehaviour
 		case 0:
 			// The level is compared as strictly below the cap, so a skill can reach exactly
 			// levelCanUpgrade.
-			if (GameManager.levelSkilHero[idHr].x < (float)levelCanUpgrade)
+			if (GameManager.levelSkilHero[idHr].x < levelCanUpgrade)
 			{
 				if (GameManager.totalCoin >= _BuySkillRank1.skillgold1)
 				{
@@ -127,7 +127,7 @@ public class UpgradeSkillController : MonoBehaviour
 			}
 			break;
 		case 1:
-			if (GameManager.levelSkilHero[idHr].y < (float)levelCanUpgrade)
+			if (GameManager.levelSkilHero[idHr].y < levelCanUpgrade)
 			{
 				if (GameManager.totalCoin >= _BuySkillRank2.skillgold2)
 				{
@@ -146,7 +146,7 @@ public class UpgradeSkillController : MonoBehaviour
 			}
 			break;
 		case 2:
-			if (GameManager.levelSkilHero[idHr].z < (float)levelCanUpgrade)
+			if (GameManager.levelSkilHero[idHr].z < levelCanUpgrade)
 			{
 				if (GameManager.totalCoin >= _BuySkillRank3.skillgold3)
 				{
